@@ -3,12 +3,6 @@ using System.Collections;
 
 
 /// <summary>
-/// Raised with the kind of check a collected item should trigger; subscribers decide what to
-/// re-evaluate.
-/// </summary>
-public delegate void ItemAwarded(CheckType checkType);
-
-/// <summary>
 /// Trigger volume at the table edge that scores every item falling into it, and also drives the
 /// timed special coin and gift drops.
 /// </summary>

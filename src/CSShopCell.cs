@@ -17,7 +17,7 @@ public class CSShopCell : MonoBehaviour {
 	{
 
 		// A weekend sale shows the normal cell art and differs only in the price strip below.
-		if(saleMode == SaleOffer.NoSale)
+		if(saleMode == SaleOffer.None)
 		{
 			saleNoneObj.SetActive(true);
 			saleEventObj.SetActive(false);

@@ -97,7 +97,7 @@ public class CSSlotManager : MonoBehaviour {
 			}
 			else
 			{
-				if(uiRef.betSelected == BetType.Category_1)
+				if(uiRef.betSelected == BetType.Normal)
 				{
 					minValue = 0;
 					maxValue = rotatePositions.Length;

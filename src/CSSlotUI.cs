@@ -103,7 +103,7 @@ public class CSSlotUI : MonoBehaviour {
 			// below zero here.
 			CSGUIManager.Instance.BucksAvailable-=amount;
 			
-			inventoryController.UpdateLabels();
+			inventoryController.UpdateLabels(false, false, true, false);
 			UpdateBtnBgs(false);	
 
 		}

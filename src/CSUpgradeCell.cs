@@ -1,11 +1,6 @@
 using UnityEngine;
 
 /// <summary>
-/// Raised after every successful upgrade.
-/// </summary>
-public delegate void ItemAwarded(CheckType type_);
-
-/// <summary>
 /// One upgrade card. It shows the prize counts needed, the bucks price and stars, and performs
 /// upgrades with prizes or bucks.
 /// </summary>

@@ -96,7 +96,7 @@ public static class GConstants
 		}
 		amount = Mathf.Abs(amount);
 		// Every operation other than Add subtracts.
-		if(operation == UpdationType.Add)
+		if(operation == UpdationType.Addition)
 		{
 			specialCoinsCount_ = specialCoinsCount_ + amount;
 		}
@@ -136,7 +136,7 @@ public static class GConstants
 			Debug.LogError("Warning! Amount should be positive.");
 		}
 		amount = Mathf.Abs(amount);
-		if(operation == UpdationType.Add)
+		if(operation == UpdationType.Addition)
 		{
 			giftsCount_ = giftsCount_ + amount;
 		}

@@ -141,6 +141,12 @@ public enum CombinationType
 
 
 
+// For upgrade levels:
+public enum UpgradeLevel
+{
+	Maxed = 5
+}
+
 // For Bet type:
 public enum BetType
 {
