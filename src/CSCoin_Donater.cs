@@ -561,7 +561,7 @@ public class CSCoin_Donater : MonoBehaviour
             GUI_Manager_ref.LevelUpCurProgress += 1;
             count_coin_collided += 1;
 
-            int diamondLevel = CSUpgradesManager.Instance.GetUpgradeLevel(UpgradeType.BucksCoin);
+            int diamondLevel = CSUpgradesManager.Instance.GetUpgradeLevel(UpgradeType.DiamondCoin);
             GUI_Manager_ref.DiamondsAvailable += diamondLevel;
 
             sound_manager.PlaySoundEffect((int)SoundEffects.sfx_diamond);

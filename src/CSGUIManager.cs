@@ -811,12 +811,12 @@ public class CSGUIManager : MonoBehaviour {
 		Debug.Log("counter: " + counter);
 		if(counter != sentinal && counter > 0)
 		{
-			// Event items are indexed from total-1 down to 0, unlike LoadSpecificItems. Unknown
+			// Event items are read from total down to 1, as SaveEventItems numbers them. Unknown
 			// names are skipped and not counted.
 			for(;counter>0;)
 			{
 				counter--;
-				int itemNo = counter;
+				int itemNo = counter + 1;
 				string rewardName = PlayerPrefs.GetString(key + PContants.KEY_SUF_NAME + itemNo);
 				Debug.Log("rewardName: " + rewardName);
 				GameObject prefab = null;
