@@ -143,6 +143,8 @@ namespace UnityEngine
 				Collect(child.gameObject, includeInactive, found);
 		}
 
+		public void SendMessage(string methodName) { Engine.SendMessage(this, methodName); }
+
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			GameObject[] all = FindGameObjectsWithTag(tag);

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public static class CSVibrationManager
+{
+	public static void Vibrate()
+	{
+		Handheld.Vibrate();
+	}
+}
