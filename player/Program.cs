@@ -17,6 +17,7 @@ public static class Program
 	{
 		Engine.SceneBuilder = Scenes.Build;
 		Engine.LoadScene(args.Length > 0 ? args[0] : "Loading");
+		Engine.Step(FrameStep);
 		string line;
 		while (!Engine.HasQuit && (line = Console.ReadLine()) != null)
 		{

@@ -9,11 +9,27 @@ public class CSNavigation : MonoBehaviour {
 
 	public static CSNavigation Instance;
 
+	/// <summary>
+	/// The quit dialog, which the back key opens when no screen is open.
+	/// </summary>
+	public GameObject quitUI;
+
 	List<GameObject> screens = new List<GameObject>();
+	float lastPopTime = -1;
 
 	void Awake()
 	{
 		Instance = this;
+	}
+
+	void Update()
+	{
+		// A screen closed by this same key press does not count as "no screen open".
+		if (Input.GetKeyDown("escape") && screens.Count == 0 && lastPopTime != Time.time)
+		{
+			quitUI.SetActive(true);
+			Push(quitUI);
+		}
 	}
 
 	/// <summary>
@@ -28,6 +44,7 @@ public class CSNavigation : MonoBehaviour {
 	public void Pop(GameObject screen)
 	{
 		screens.Remove(screen);
+		lastPopTime = Time.time;
 	}
 
 	/// <summary>

@@ -22,7 +22,52 @@ public class CSPowerGroup : MonoBehaviour {
 	public Vector3 karmaBtnsInPos;
 	public Vector3 karmaBtnsOutPos;
 
+	public CSGUIManager gui_manager_ref;
+	public CSCoin_Donater coinDen_manager_ref;
+	public CSDozerController dozer_manager_ref;
+	public CSKarmaParticlesManager particlesManager;
+
 	bool karmaBtnsOut = false;
+
+	/// <summary>
+	/// The power buttons: each needs 33 power (the empty-bar sound plays when short); the walls and
+	/// the dozer also need their unlock levels, and a dozer push or storm must end first.
+	/// </summary>
+	public void ThunderClicked()
+	{
+		if (gui_manager_ref.CanPerformKarma(true))
+		{
+			gui_manager_ref.PerformShake();
+			particlesManager.ShowThunderEffect();
+		}
+	}
+
+	public void WallsClicked()
+	{
+		if (CSGUIManager.GameLevel >= DConstants.WALLS_UNLOCK_LEVEL && gui_manager_ref.CanPerformKarma(true))
+			coinDen_manager_ref.PlayWallsAnim();
+	}
+
+	public void DozerClicked()
+	{
+		if (CSGUIManager.GameLevel >= DConstants.DOZER_UNLOCK_LEVEL && !CSDozerController.IsDozerAnimPlaying && gui_manager_ref.CanPerformKarma(true))
+			particlesManager.ShowDozerEffect(dozer_manager_ref.PlayDozerAnim());
+	}
+
+	public void StormClicked()
+	{
+		if (!CSDesertStorm.Instance.isStormPlaying && gui_manager_ref.CanPerformKarma(true))
+			CSDesertStorm.Instance.PlayStorm();
+	}
+
+	/// <summary>
+	/// Spends a rainbow coin to fill the power bar.
+	/// </summary>
+	public void RainbowClicked()
+	{
+		if (gui_manager_ref.FillPowerBar())
+			CSHudUI.Instance.UpdateHudRainbowCoins(gui_manager_ref.RainbowCoinsAvailable, true);
+	}
 
 	/// <summary>
 	/// Power is out of 100; the bar is full at 100 or more.
