@@ -216,6 +216,10 @@ public static partial class Scenes
 
 		CSPowerGroup power = Add<CSPowerGroup>(Obj("PowerGroup", hudGo));
 		hud.powerCtrl = power;
+		power.gui_manager_ref = gui;
+		power.coinDen_manager_ref = collector;
+		power.dozer_manager_ref = dozer;
+		power.particlesManager = karma;
 		power.powerBar = Add<UISlider>(Obj("PowerBar", power.gameObject));
 		GameObject karmaBtns = Obj("KarmaButtons", power.gameObject);
 		power.karmaBtnsInPos = new Vector3(0, -60, 0);
