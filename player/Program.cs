@@ -34,7 +34,6 @@ public static class Program
 		string[] word = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		if (word.Length == 0 || word[0].StartsWith("#"))
 			return "";
-		string reply = "";
 		switch (word[0])
 		{
 			case "tap":
@@ -51,6 +50,9 @@ public static class Program
 				GameObject target = Named(Arg(word, 1));
 				if (!target)
 					return "no object named " + Arg(word, 1);
+				Collider button = target.GetComponent<Collider>();
+				if (button != null && !button.enabled && word[0] == "click")
+					return word[1] + " is disabled";
 				if (word[0] == "open")
 					target.SetActive(true);
 				else if (!Engine.SendMessage(target, word.Length > 2 ? word[2] : "OnClick", word.Skip(3).Select(Value).ToArray()))
@@ -94,7 +96,7 @@ public static class Program
 				return "unknown command " + word[0];
 		}
 		Engine.Step(FrameStep);
-		return reply;
+		return "";
 	}
 
 	static string Arg(string[] word, int i) { return i < word.Length ? word[i] : ""; }

@@ -57,11 +57,11 @@ public static partial class Scenes
 	{
 		GameObject go = Obj("SlotMachine");
 		CSSlotUI ui = Add<CSSlotUI>(go);
-		ui.bgBgBet = PrefabButton("SlotBetButton", go);
+		ui.bgBgBet = PrefabButton("SlotBetButton", go, ui, "BetClicked");
 		ui.betAmountLbl = Label("SlotBetAmount", ui.bgBgBet.gameObject, "x1");
-		ui.bgBgSpin = PrefabButton("SlotSpinButton", go);
+		ui.bgBgSpin = PrefabButton("SlotSpinButton", go, ui, "SpinClicked");
 		ui.spinBtnLbl = Label("SlotSpinLabel", ui.bgBgSpin.gameObject, "Spin");
-		ui.bgBgPay = PrefabButton("SlotPayTableButton", go);
+		ui.bgBgPay = PrefabButton("SlotPayTableButton", go, ui, "PayTableClicked");
 		ui.crossAnchor = Add<UIAnchor>(Obj("SlotCloseButton", go));
 		ui.inventoryController = PrefabStats("Slot", go, true);
 
@@ -118,10 +118,12 @@ public static partial class Scenes
 		return Prefab(go);
 	}
 
-	static UISprite PrefabButton(string name, GameObject parent)
+	/// <summary>A button whose click calls target.method while its collider is on.</summary>
+	static UISprite PrefabButton(string name, GameObject parent, MonoBehaviour target, string method)
 	{
 		UISprite sprite = Sprite(name, parent, "GlassyButton");
 		Box(sprite.gameObject, new Vector3(120, 60, 1));
+		Add<UIButton>(sprite.gameObject).onClick.Add(new EventDelegate(target, method));
 		return sprite;
 	}
 
@@ -209,7 +211,7 @@ public static partial class Scenes
 			row.blueCount = Label(type + "BlueCount", row.gameObject);
 			row.sellBtns = new GameObject[4];
 			for (int c = 0; c < 4; c++)
-				row.sellBtns[c] = PrefabButton(type + "Sell" + prizeColourNames[c], row.gameObject).gameObject;
+				row.sellBtns[c] = PrefabButton(type + "Sell" + prizeColourNames[c], row.gameObject, row, "Sell" + (c == 2 ? "Pink" : prizeColourNames[c]) + "Clicked").gameObject;
 		}
 		return Prefab(go);
 	}
@@ -250,7 +252,7 @@ public static partial class Scenes
 		{
 			GameObject cellGo = Obj(castle + "Cell" + i, go, new Vector3(-120 + 120 * (i % 3), 120 - 120 * (i / 3), 0));
 			CSUnlockCellUI cell = Add<CSUnlockCellUI>(cellGo);
-			Add<UIButton>(cellGo);
+			Add<UIButton>(cellGo).onClick.Add(new EventDelegate(cell, "UnlockCellClicked"));
 			Box(cellGo, new Vector3(110, 110, 1));
 			cell.cellIndex = i;
 			cell.cellBg = Sprite(castle + "Cell" + i + "Bg", cellGo, "CellBg").gameObject;

@@ -323,11 +323,10 @@ public class JobTests
 	public void Job11_SlotMachine()
 	{
 		Begin();
-		const string slot = "SlotMachine(Clone) ";
-		Do("SlotUIController OpenSlotMachine", slot + "BetClicked");
+		Do("SlotUIController OpenSlotMachine", "SlotBetButton");
 		Ok(!CSHudUI.TableCamera.enabled); Is("x2", "SlotBetAmount");
-		Do(slot + "BetClicked", slot + "BetClicked", slot + "SpinClicked");
-		Eq(1, Gui.BucksAvailable);	// x1
+		Do("SlotBetButton", "SlotBetButton", "SlotSpinButton", "SlotSpinButton");
+		Eq(1, Gui.BucksAvailable);	// x1, once: the button is off while the wheels turn
 		Func<int[]> purse = () => new[] { Coins, Gui.RainbowCoinsAvailable, Gui.BucksAvailable, Gui.DiamondsAvailable, Gui.ChristmasPointsAvailable };
 		int[] before = purse();
 		Do("wait 8");
@@ -335,16 +334,16 @@ public class JobTests
 		Assert.Single(won);	// one prize, the one the prize label shows
 		Is("x" + won[0], "SlotPrizeAmount");
 		Dev("Bucks", -Gui.BucksAvailable);
-		Do(slot + "SpinClicked", "BuyBucksUI FreeSpinClicked");	// no bucks
+		Do("SlotSpinButton", "BuyBucksUI FreeSpinClicked");	// no bucks
 		Yes("BuyBucksUI"); Is("No Videos available!", "BuyBucksVideoLabel");
 		AdNetwork.ReadyVideo();
 		Do("BuyBucksUI FreeSpinClicked");
 		No("BuyBucksUI"); Is("Free\nSpin", "SlotSpinLabel");
-		Do(slot + "SpinClicked");	// free
+		Do("SlotSpinButton");	// free
 		No("BuyBucksUI"); Is("Spin", "SlotSpinLabel");
-		Do("wait 8", slot + "PayTableClicked");
+		Do("wait 8", "SlotPayTableButton");
 		Ok(Play.Obj("PayTable(Clone)"));
-		Do("PayTable(Clone) CrossClick", slot + "CrossClicked");
+		Do("PayTable(Clone) CrossClick", "SlotMachine(Clone) CrossClicked");
 		Ok(!Play.Obj("SlotMachine(Clone)") && CSHudUI.TableCamera.enabled); Yes("MenuUI");
 		Done();
 	}
@@ -415,10 +414,9 @@ public class JobTests
 		In("TableGift");
 		Do("PrizesUIController OpenPrizesUI MenuUI");
 		Is("x1", "PyramidRedCount"); Is("x1", "PrincesCapGreenCount"); Is("152", "PrizesCoinsCount");
-		Do("PrizeRowPyramid SellRedClicked");
+		Do("PyramidSellRed", "PyramidSellRed");	// the button is off at zero
 		Eq(164, Coins); Eq(3, Gui.BucksAvailable);
 		Is("x0", "PyramidRedCount"); Is("164", "PrizesCoinsCount");
-		Ok(!Play.Obj("PyramidSellRed").GetComponent<Collider>().enabled);
 		Do("PrizeRowPyramid BonusClicked");
 		Is("Trade!", "PopUpTitle");
 		Do("PopUpUI OkClicked", "PrizesScreen(Clone) CrossClick");
@@ -515,7 +513,7 @@ public class JobTests
 		Ok(sparks.activeSelf);
 		Dev("Exp", 40);
 		Eq("LevelUpAnimation", Anim("LevelUpUI"));
-		Do("SlotUIController OpenSlotMachine", "SlotMachine(Clone) SpinClicked", "wait 0.45");
+		Do("SlotUIController OpenSlotMachine", "SlotSpinButton", "wait 0.45");
 		Yes("SlotLightsTop0", "SlotLightsBottom7"); No("SlotLightsTop1", "SlotLightsBottom0");
 		Do("wait 8", "SlotMachine(Clone) CrossClicked", "PrizesUIController OpenPrizesUI none", "wait 0.1");
 		Camera cells = Play.Obj("PrizesCellsCamera").GetComponent<Camera>();

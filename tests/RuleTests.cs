@@ -252,7 +252,7 @@ public class RuleTests
 		{
 			int rainbow = Gui.RainbowCoinsAvailable, diamonds = Gui.DiamondsAvailable, bucks = Gui.BucksAvailable, coins = Gui.CoinsAvailable;
 			UnityEngine.Random.InitState(c.seed);
-			Play.Do("click SlotMachine(Clone) SpinClicked");
+			Play.Do("click SlotSpinButton");
 			Assert.Equal(c.wheels, string.Join("|", Enumerable.Range(1, 3).Select(i => Play.Obj("SlotWheel" + i).GetComponent<CSSlotWheelScript>().endPosition)));
 			Play.Do("wait 8");
 			Assert.Equal(rainbow + c.rainbow, Gui.RainbowCoinsAvailable);
