@@ -100,9 +100,7 @@ namespace UnityEngine
 		public Color(float r, float g, float b) : this(r, g, b, 1) { }
 
 		public static Color white { get { return new Color(1, 1, 1); } }
-		public static Color black { get { return new Color(0, 0, 0); } }
 		public static Color yellow { get { return new Color(1, 0.92f, 0.016f); } }
-		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 	}
 
 	public struct Rect
@@ -123,9 +121,7 @@ namespace UnityEngine
 		public static float Abs(float value) { return Math.Abs(value); }
 		public static float Floor(float value) { return (float)Math.Floor(value); }
 		public static float Min(float a, float b) { return Math.Min(a, b); }
-		public static float Max(float a, float b) { return Math.Max(a, b); }
 		public static float Clamp01(float value) { return Math.Max(0, Math.Min(1, value)); }
-		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 	}
 
 	public static class Random
@@ -143,7 +139,5 @@ namespace UnityEngine
 		}
 
 		public static float Range(float min, float max) { return min + (max - min) * (float)rng.NextDouble(); }
-
-		public static float value { get { return (float)rng.NextDouble(); } }
 	}
 }

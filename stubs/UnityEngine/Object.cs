@@ -227,8 +227,6 @@ namespace UnityEngine
 			set { localRotation = parent_ == null ? value : Quaternion.Inverse(parent_.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value.x, value.y, value.z); } }
-
 		/// <summary>Setting the parent keeps the world position and rotation, as in Unity.</summary>
 		public Transform parent { get { return parent_; } set { SetParent(value, true); } }
 
@@ -250,9 +248,6 @@ namespace UnityEngine
 			if (was != gameObject.activeInHierarchy)
 				Engine.ActiveChanged(gameObject, !was);
 		}
-
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 
 		public void Rotate(float xAngle, float yAngle, float zAngle)
 		{

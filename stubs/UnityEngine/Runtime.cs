@@ -135,7 +135,6 @@ namespace UnityEngine
 
 		public AudioClip clip;
 		public bool loop;
-		public float volume = 1;
 		public bool isPlaying { get; private set; }
 
 		public void Play()
@@ -164,7 +163,6 @@ namespace UnityEngine
 		float endAt;
 
 		public string playing { get { return current == null ? null : current.name; } }
-		public bool isPlaying { get { return current != null; } }
 
 		public void AddClip(string name, float length, string endEvent = null)
 		{
