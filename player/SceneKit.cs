@@ -80,6 +80,14 @@ public static partial class Scenes
 		return tween;
 	}
 
+	/// <summary>A counter's bounce, which its script plays when the count changes.</summary>
+	static TweenScale Bounce(UILabel counter)
+	{
+		TweenScale bounce = Tween<TweenScale>(counter.gameObject, 0.3f);
+		bounce.from = new Vector3(1.3f, 1.3f, 1f);
+		return bounce;
+	}
+
 	/// <summary>Calls target.method when the tween ends, as a tween's On Finished list does.</summary>
 	static void OnFinished(UITweener tween, MonoBehaviour target, string method, params object[] args)
 	{

@@ -63,7 +63,7 @@ public static partial class Scenes
 		ui.spinBtnLbl = Label("SlotSpinLabel", ui.bgBgSpin.gameObject, "Spin");
 		ui.bgBgPay = PrefabButton("SlotPayTableButton", go, ui, "PayTableClicked");
 		ui.crossAnchor = Add<UIAnchor>(Obj("SlotCloseButton", go));
-		ui.inventoryController = PrefabStats("Slot", go, true);
+		ui.inventoryController = Stats("Slot", go, true);
 
 		CSSlotManager slot = Add<CSSlotManager>(Obj("SlotManager", go));
 		ui.slotManager = slot;
@@ -137,18 +137,18 @@ public static partial class Scenes
 		return anim;
 	}
 
-	/// <summary>The four currency counters with their bounces and, for the slot, the slides that end in the ...AnimComplete callbacks.</summary>
-	static CSShopStats PrefabStats(string prefix, GameObject parent, bool withMoves)
+	/// <summary>The four currency counters (shop, slot, prizes screen) with their bounces and, for the slot, the slides that end in the ...AnimComplete callbacks.</summary>
+	static CSShopStats Stats(string prefix, GameObject parent, bool withMoves)
 	{
 		CSShopStats stats = Add<CSShopStats>(Obj(prefix + "Stats", parent));
 		stats.coinsCount = Label(prefix + "CoinsCount", stats.gameObject);
 		stats.rainbowCount = Label(prefix + "RainbowCount", stats.gameObject);
 		stats.bucksCount = Label(prefix + "BucksCount", stats.gameObject);
 		stats.diamondCount = Label(prefix + "DiamondsCount", stats.gameObject);
-		stats.coinsAnim = PrefabBounce(stats.coinsCount);
-		stats.rainbowAnim = PrefabBounce(stats.rainbowCount);
-		stats.bucksAnim = PrefabBounce(stats.bucksCount);
-		stats.diamondAnim = PrefabBounce(stats.diamondCount);
+		stats.coinsAnim = Bounce(stats.coinsCount);
+		stats.rainbowAnim = Bounce(stats.rainbowCount);
+		stats.bucksAnim = Bounce(stats.bucksCount);
+		stats.diamondAnim = Bounce(stats.diamondCount);
 		if (withMoves)
 		{
 			stats.coinMoveAnim = PrefabSlide(prefix + "CoinMove", stats, "CoinAnimComplete");
@@ -157,13 +157,6 @@ public static partial class Scenes
 			stats.diamondMoveAnim = PrefabSlide(prefix + "DiamondMove", stats, "DiamondAnimComplete");
 		}
 		return stats;
-	}
-
-	static TweenScale PrefabBounce(UILabel label)
-	{
-		TweenScale tween = Tween<TweenScale>(label.gameObject, 0.3f);
-		tween.from = new Vector3(1.3f, 1.3f, 1.3f);
-		return tween;
 	}
 
 	static TweenPosition PrefabSlide(string name, CSShopStats stats, string callback)
@@ -190,7 +183,7 @@ public static partial class Scenes
 		GameObject go = Obj("PrizesScreen");
 		CSPrizesUI ui = Add<CSPrizesUI>(go);
 		ui.bgAnchor = Add<UIAnchor>(Obj("PrizesBackground", go));
-		ui.statsController = PrefabStats("Prizes", go, false);
+		ui.statsController = Stats("Prizes", go, false);
 
 		GameObject cam = Obj("PrizesCellsCamera", go);
 		Add<Camera>(cam);

@@ -22,12 +22,7 @@ public static partial class Scenes
 		shopUI.noVideosLbl = FadingLabel("ShopStatusLabel", shop);
 		shopUI.eventSaleStrip = Label("ShopEventSaleStrip", shop, "Christmas Sale! +50% on every pack").gameObject;
 		shopUI.weekendSaleStrip = Label("ShopWeekendSaleStrip", shop, "Weekend Sale! 20% Off").gameObject;
-		CSShopStats stats = Add<CSShopStats>(Obj("ShopStats", shop));
-		stats.coinsAnim = Bounce(stats.coinsCount = Label("ShopCoinsCount", stats.gameObject));
-		stats.rainbowAnim = Bounce(stats.rainbowCount = Label("ShopRainbowCount", stats.gameObject));
-		stats.bucksAnim = Bounce(stats.bucksCount = Label("ShopBucksCount", stats.gameObject));
-		stats.diamondAnim = Bounce(stats.diamondCount = Label("ShopDiamondsCount", stats.gameObject));
-		shopUI.statsController = stats;
+		shopUI.statsController = Stats("Shop", shop, false);
 		shopUI.cellControllers = new CSShopCell[]
 		{
 			ShopCell("50Coins", shop, "50 Coins", "75 Coins", "$0.99", false),
@@ -160,14 +155,6 @@ public static partial class Scenes
 		fade.from = 1f;
 		fade.to = 0f;
 		return fade;
-	}
-
-	/// <summary>A counter's bounce.</summary>
-	static TweenScale Bounce(UILabel counter)
-	{
-		TweenScale bounce = Tween<TweenScale>(counter.gameObject, 0.3f);
-		bounce.from = new Vector3(1.3f, 1.3f, 1f);
-		return bounce;
 	}
 
 	/// <summary>A popup list showing its first item, with an object per item (the list's name + the item) that selects it.</summary>

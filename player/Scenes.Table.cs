@@ -183,9 +183,9 @@ public static partial class Scenes
 		hud.game_manager_ref = game;
 		hud.gui_manager_ref = gui;
 		hud.availableCoinsLbl = Label("AvailableCoinsLabel", hudGo);
-		HudBounce(hud.availableCoinsLbl);
+		Bounce(hud.availableCoinsLbl);
 		hud.manaCountLabel = Label("RainbowCoinsLabel", hudGo);
-		HudBounce(hud.manaCountLabel);
+		Bounce(hud.manaCountLabel);
 		hud.levelLbl = Label("LevelLabel", hudGo);
 		hud.levelPregress = Label("LevelProgressLabel", hudGo);
 		hud.coinsDropped = Label("CoinsDroppedLabel", hudGo);
@@ -345,11 +345,6 @@ public static partial class Scenes
 	static GameObject Effect(string name)
 	{
 		return Prefab(Obj(name));
-	}
-
-	static void HudBounce(UILabel counter)
-	{
-		Tween<TweenScale>(counter.gameObject, 0.3f).from = new Vector3(1.3f, 1.3f, 1f);
 	}
 
 	/// <summary>A hidden pop-up that scales in and rises, calls back at the top, then fades out and calls back.</summary>
