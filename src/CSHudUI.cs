@@ -223,6 +223,7 @@ public class CSHudUI : MonoBehaviour
 			if(outOfCoinsUI.activeSelf)
 			{
 				outOfCoinsUI.SetActive(false);
+				CSNavigation.Instance.Pop(outOfCoinsUI);
 				
 				// Enable Table tap
 				game_manager_ref.EnableDelayedTap();

@@ -29,6 +29,8 @@ public class CSNavigation : MonoBehaviour {
 		{
 			quitUI.SetActive(true);
 			Push(quitUI);
+			// No table taps behind the dialog; its close gives them back.
+			FindObjectOfType<CSGameManager>().tableTapEnabled = false;
 		}
 	}
 

@@ -40,6 +40,16 @@ public class CSPopUpUI : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// The back key closes the dialog while it is the top screen. This runs after every Update, so
+	/// the screen that the hide callback turns back on does not take the same key press.
+	/// </summary>
+	void LateUpdate()
+	{
+		if (Input.GetKeyDown("escape") && CSNavigation.Instance.Top == gameObject)
+			OkClicked();
+	}
+
+	/// <summary>
 	/// The dialog's button.
 	/// </summary>
 	public void OkClicked()

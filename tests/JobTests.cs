@@ -444,12 +444,16 @@ public class JobTests
 		Yes("MenuUI");
 		Do("key escape");	// closes the top screen only
 		No("MenuUI", "QuitUI");
-		Do("key escape");	// nothing open: the quit dialog
-		Yes("QuitUI");
-		Do("QuitUI CrossClick");
+		Do("HudUI SpecialCoinsClicked", "UpgradeBonusCoin InfoClicked", "key escape");	// a pop-up: it alone closes
+		No("PopUpUI"); Yes("UpgradesUI");
+		Do("key escape");
+		No("UpgradesUI", "QuitUI");
+		Do("HudUI ShowOutOfCoins", "wait 1", "key escape");	// closed by itself at the regen limit: nothing open
+		No("OutOfCoinsUI"); Yes("QuitUI");
+		Do("QuitUI CrossClick", "wait 0.1", "tap");
 		No("QuitUI");
 		Assert.Contains("OpenURL https://play.google.com/store/apps/developer?id=Example+Games", Printed(() => Do("key escape", "QuitUI MoreGamesClick")));
-		Do("tap", "QuitUI OkClick");
+		Do("tap", "QuitUI OkClick");	// no taps behind the dialog
 		Ok(Engine.HasQuit); Eq(149, PlayerPrefs.GetInt(PContants.KEY_COINS_AVAILABLE));	// saved on quit
 		Done();
 	}
