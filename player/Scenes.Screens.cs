@@ -203,7 +203,7 @@ public static partial class Scenes
 	/// <summary>
 	/// An upgrade card; card number n asks for the prizes 3n, 3n+1 and 3n+2 of the 40 (type = p % 10,
 	/// colour = p / 10), so no two cards share a prize. The count labels stay when a maxed card
-	/// destroys its upgrading widgets.
+	/// destroys its upgrading widgets, and its Buy and Upgrade buttons go with them.
 	/// </summary>
 	static CSUpgradeCell UpgradeCard(UpgradeType type, int n, GameObject table, GameObject upgradesUI)
 	{
@@ -225,14 +225,14 @@ public static partial class Scenes
 
 		cell.upgradingWidgets = Obj(name + "Widgets", go);
 		cell.amountLbl = Label(name + "BucksPrice", cell.upgradingWidgets);
-		cell.upgradeBtnBg = Sprite(name + "UpgradeButton", cell.upgradingWidgets);
+		cell.upgradeBtnBg = PrefabButton(name + "UpgradeButton", cell.upgradingWidgets, cell, "UpgradeClicked");
 		cell.upgradeBtn = cell.upgradeBtnBg.gameObject;
 		TweenPosition arrow = Tween<TweenPosition>(Sprite(name + "UpgradeArrow", cell.upgradeBtn).gameObject);
 		arrow.style = UITweener.Style.PingPong;
 		arrow.from = new Vector3(43.3f, -1f, 0f);
 		arrow.to = new Vector3(43.3f, 4f, 0f);
 		arrow.transform.localPosition = arrow.from;
-		cell.buyBtn = Sprite(name + "BuyButton", cell.upgradingWidgets).gameObject;
+		cell.buyBtn = PrefabButton(name + "BuyButton", cell.upgradingWidgets, cell, "BuyClicked").gameObject;
 
 		UILabel[] counts = new UILabel[3];
 		GameObject[] ticks = new GameObject[3];

@@ -140,7 +140,7 @@ public class JobTests
 	{
 		Begin();
 		Dev("Bucks", 3);
-		Do("HudUI SpecialCoinsClicked", "UpgradeDiamondCoin BuyClicked", "UpgradesUI CrossClicked");
+		Do("HudUI SpecialCoinsClicked", "UpgradeDiamondCoinBuyButton", "UpgradesUI CrossClicked");
 		int coins = Coins, xp = Gui.LevelUpCurProgress;
 		In("BonusCoin");	// 2 coins and 2 XP a level
 		Eq(coins + 2, Coins); Eq(xp + 2, Gui.LevelUpCurProgress); Eq(1, GConstants.SpecialCoinsOnTable);
@@ -354,16 +354,16 @@ public class JobTests
 		Begin();
 		Do("HudUI SpecialCoinsClicked");
 		Yes("UpgradesCoinsTable"); Is("2/5", "UpgradeBonusCoinBucksPrice");	// level 1: 1 of each prize, or 1*3 + 2 bucks
-		Do("UpgradeBonusCoin BuyClicked");	// short of bucks: the shop
+		Do("UpgradeBonusCoinBuyButton");	// short of bucks: the shop
 		Yes("ShopUI"); No("UpgradesUI");
 		Do("ShopUI CrossClick");
 		Yes("UpgradesUI");
 		Dev("Bucks", 10);
-		Do("UpgradeBonusCoin BuyClicked");
+		Do("UpgradeBonusCoinBuyButton");
 		Eq(2, Level(UpgradeType.BonusCoin)); Eq(7, Gui.BucksAvailable);
 		Is("7/12", "UpgradeBonusCoinBucksPrice");	// level 2: 3 of each, or 3*3 + 3
 		Do("UpgradesUI CrossClicked", "DevButton", "DevPrize AwardAllClick", "DevPanel CrossClick");
-		Do("HudUI SpecialCoinsClicked", "UpgradeXPCoin UpgradeClicked");	// card 1: red Ring, Sword, Helmet
+		Do("HudUI SpecialCoinsClicked", "UpgradeXPCoinUpgradeButton");	// card 1: red Ring, Sword, Helmet
 		Eq(2, Level(UpgradeType.XPCoin)); Eq(0, Prize(P.Sword, C.Red));
 		Is("0/3", "UpgradeXPCoinPrize2Count"); Is("10", "UpgradeAvailCount");	// the ten cards still at level 1
 		Do("UpgradeBonusCoin InfoClicked");
@@ -392,7 +392,7 @@ public class JobTests
 		Dev("Rainbow", 2);
 		Do("DevButton", "DevPrize IncreaseClick", "DevPrize AwardAllClick", "DevScore IncreaseClick", "DevScore IncreaseClick");
 		Do(Enumerable.Repeat("DevScore AwardClick", 13).Append("DevPanel CrossClick").ToArray());
-		Do("HudUI SpecialCoinsClicked", "UpgradeBonusCoin BuyClicked", "UpgradesUI CrossClicked", "HudUI PuzzlesBtnClicked", "QuestMap(Clone) AbbottClicked");
+		Do("HudUI SpecialCoinsClicked", "UpgradeBonusCoinBuyButton", "UpgradesUI CrossClicked", "HudUI PuzzlesBtnClicked", "QuestMap(Clone) AbbottClicked");
 		Do(new[] { 0, 1, 2, 3, 5, 6, 7, 8 }.Select(i => "AbbottCell" + i + " UnlockCellClicked").Append("wait 2").ToArray());
 		Ok(CSQuestsManager.Instance.IsQuestUnlocked(QuestType.CastleAbbott));
 		Yes("UnlockQuestUnlockedBanner", "QuestArrowBala"); No("QuestMapBalaLock");

@@ -187,15 +187,16 @@ public class RuleTests
 		Assert.Equal("0/10", Text("UpgradeShowerCoinPrize1Count"));
 		Assert.Equal("", Text("UpgradeGiantCoinPrize1Count"));
 		Assert.True(Play.Obj("UpgradeGiantCoinMaxedOut").activeSelf);
+		Assert.Equal("no object named UpgradeGiantCoinBuyButton", Play.Do("click UpgradeGiantCoinBuyButton"));	// maxed: no buy
 
-		Play.Do("click UpgradeGiftCoin BuyClicked");      // 20 bucks buy the price of 20
+		Play.Do("click UpgradeGiftCoinBuyButton");      // 20 bucks buy the price of 20
 		Assert.Equal(4, up.GetUpgradeLevel(UpgradeType.GiftCoin));
 		Assert.Equal(0, Gui.BucksAvailable);
 		Assert.Equal("0/35", Text("UpgradeGiftCoinBucksPrice"));
 
-		Play.Do("click UpgradeBonusCoin UpgradeClicked"); // one prize short: no upgrade
+		Play.Do("click UpgradeBonusCoinUpgradeButton"); // one prize short: no upgrade
 		Assert.Equal(1, up.GetUpgradeLevel(UpgradeType.BonusCoin));
-		Play.Do("click UpgradeXPCoin UpgradeClicked");    // each prize spends the count of level 2
+		Play.Do("click UpgradeXPCoinUpgradeButton");    // each prize spends the count of level 2
 		Assert.Equal(3, up.GetUpgradeLevel(UpgradeType.XPCoin));
 		Assert.Equal(0, CSPrizesManager.Instance.GetPrizeScore(xp.prizeType3, xp.prizeColor3));
 		Assert.Equal("0/5", Text("UpgradeXPCoinPrize1Count"));
