@@ -12,6 +12,7 @@ public static partial class Scenes
 		// Scene objects: the UI camera and the controllers
 		GameObject root = Obj("UIRoot");
 		Camera uiCamera = Add<Camera>(Obj("UICamera", root));
+		uiCamera.orthographicSize = Screen.height / 2f;	// the UI is laid out in pixels
 
 		CSSlotUIController slotCtrl = Add<CSSlotUIController>(Obj("SlotUIController", root));
 		slotCtrl.uiCamera_ = uiCamera;

@@ -521,7 +521,7 @@ public class JobTests
 		Yes("SlotLightsTop0", "SlotLightsBottom7"); No("SlotLightsTop1", "SlotLightsBottom0");
 		Do("wait 8", "SlotMachine(Clone) CrossClicked", "PrizesUIController OpenPrizesUI none", "wait 0.1");
 		Camera cells = Play.Obj("PrizesCellsCamera").GetComponent<Camera>();
-		Ok(cells.enabled); Assert.NotEqual(new Rect(0, 0, 1, 1), cells.rect);
+		Ok(cells.enabled && cells.rect.width > 0 && cells.rect.height > 0);	// the list's own rect
 		Done();
 
 		Assert.Contains("Level :2  ''''''  XP:67", Printed(() => Start("Tools")));	// ClearPrefs

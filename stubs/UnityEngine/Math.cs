@@ -59,6 +59,13 @@ namespace UnityEngine
 
 		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
 
+		/// <summary>v rotated by q: v + 2w(u x v) + 2u x (u x v), u the vector part of q.</summary>
+		public static Vector3 operator *(Quaternion q, Vector3 v)
+		{
+			Vector3 t = new Vector3(q.y * v.z - q.z * v.y, q.z * v.x - q.x * v.z, q.x * v.y - q.y * v.x) * 2;
+			return v + t * q.w + new Vector3(q.y * t.z - q.z * t.y, q.z * t.x - q.x * t.z, q.x * t.y - q.y * t.x);
+		}
+
 		static Quaternion Axis(float degrees, float ax, float ay, float az)
 		{
 			double half = degrees * Math.PI / 360.0;

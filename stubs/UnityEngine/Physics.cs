@@ -1,6 +1,6 @@
 // Stand-in for Unity's physics and camera: colliders are boxes that rays are tested against; no
-// simulation runs (contacts are delivered by the program that hosts the game). The camera looks
-// straight down the y axis in the plainest orthographic projection.
+// simulation runs (contacts are delivered by the program that hosts the game). A camera projects
+// orthographically along its own forward axis (local z), with its local x and y on the screen.
 using System;
 
 namespace UnityEngine
@@ -115,18 +115,19 @@ namespace UnityEngine
 
 		float Scale { get { return orthographicSize / (Screen.height / 2f); } }
 
-		/// <summary>A ray straight down from the point of the table under the screen point.</summary>
+		/// <summary>A ray along the camera's forward axis from the point of its plane under the screen point.</summary>
 		public Ray ScreenPointToRay(Vector3 p)
 		{
-			Vector3 eye = transform.position;
-			Vector3 origin = new Vector3(eye.x + (p.x - Screen.width / 2f) * Scale, eye.y, eye.z + (p.y - Screen.height / 2f) * Scale);
-			return new Ray(origin, new Vector3(0, -1, 0));
+			Quaternion r = transform.rotation;
+			Vector3 offset = new Vector3((p.x - Screen.width / 2f) * Scale, (p.y - Screen.height / 2f) * Scale, 0);
+			return new Ray(transform.position + r * offset, r * new Vector3(0, 0, 1));
 		}
 
+		/// <summary>The screen point of p, and its depth in front of the camera as z.</summary>
 		public Vector3 WorldToScreenPoint(Vector3 p)
 		{
-			Vector3 eye = transform.position;
-			return new Vector3(Screen.width / 2f + (p.x - eye.x) / Scale, Screen.height / 2f + (p.z - eye.z) / Scale, eye.y - p.y);
+			Vector3 local = Quaternion.Inverse(transform.rotation) * (p - transform.position);
+			return new Vector3(Screen.width / 2f + local.x / Scale, Screen.height / 2f + local.y / Scale, local.z);
 		}
 	}
 }
