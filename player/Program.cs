@@ -60,6 +60,7 @@ public static class Program
 				break;
 			case "enter":
 			case "hit":
+			case "leave":
 				GameObject obj = Named(Arg(word, 1));
 				GameObject[] tagged = GameObject.FindGameObjectsWithTag(Arg(word, 2));
 				if (!obj || tagged.Length == 0)
@@ -69,7 +70,7 @@ public static class Program
 				if (word[0] == "enter")
 					Engine.SendMessage(obj, "OnTriggerEnter", collider);
 				else
-					Engine.SendMessage(obj, "OnCollisionEnter", new Collision(collider));
+					Engine.SendMessage(obj, word[0] == "hit" ? "OnCollisionEnter" : "OnCollisionExit", new Collision(collider));
 				break;
 			case "gui":
 				GUI.Click(string.Join(" ", word.Skip(1)));
@@ -123,14 +124,14 @@ public static class Program
 
 	static string Path(Transform t) { return t.parent == null ? t.gameObject.name : Path(t.parent) + "/" + t.gameObject.name; }
 
-	/// <summary>The screen: every shown label, and the sounds played since the last look.</summary>
+	/// <summary>The screen: every shown label not faded out, and the sounds played since the last look.</summary>
 	static string Show()
 	{
 		List<string> lines = new List<string> { "[" + Engine.SceneName + "]" };
 		foreach (GameObject go in Engine.Objects)
 		{
 			UILabel label = go.GetComponent<UILabel>();
-			if (label != null && label.enabled && go.activeInHierarchy && !string.IsNullOrEmpty(label.text))
+			if (label != null && label.enabled && label.alpha > 0 && go.activeInHierarchy && !string.IsNullOrEmpty(label.text))
 				lines.Add(Path(go.transform) + ": " + label.text);
 		}
 		if (AudioSource.Played.Count > 0)

@@ -89,7 +89,7 @@ public static partial class Scenes
 		Box(surface, new Vector3(28, 1, 56));
 		CSChangeMaterialOnCoin swap = Add<CSChangeMaterialOnCoin>(surface);
 		swap.materials = new PhysicMaterial { name = "TableSurfaceFriction" };
-		swap.coin_materials = new PhysicMaterial { name = "CoinFriction" };
+		swap.coin_materials = coinFriction;
 		GameObject slot = Obj("CoinSlot", table, new Vector3(0, 12, 32));
 		slot.tag = "Instantiate_Position";
 		Box(slot, new Vector3(12, 1, 4));
@@ -325,13 +325,15 @@ public static partial class Scenes
 		desertStorm.gui_manager_ref = gui;
 	}
 
-	/// <summary>A coin, prize or event item: tagged, with its rigidbody and collider.</summary>
+	static readonly PhysicMaterial coinFriction = new PhysicMaterial { name = "CoinFriction" };
+
+	/// <summary>A coin, prize or event item: tagged, with its rigidbody and collider of the coin material.</summary>
 	static GameObject TableItem(string name, ObjTags tag, GameObject parent, Vector3 position, int layer = 0)
 	{
 		GameObject go = Obj(name, parent, tag.ToString(), layer);
 		go.transform.localPosition = position;
 		Add<Rigidbody>(go);
-		Box(go, new Vector3(1.5f, 0.3f, 1.5f));
+		Box(go, new Vector3(1.5f, 0.3f, 1.5f)).material = coinFriction;
 		return go;
 	}
 

@@ -29,7 +29,7 @@ public class JobTests
 	static float Progress => PlayerPrefs.GetFloat(PContants.KEY_PRIZE_DROP_PROGRESS);
 	static GameObject Spawn(GameObject prefab) => UnityEngine.Object.Instantiate(prefab);
 
-	static readonly string[] verbs = { "tap", "key", "enter", "hit", "gui", "wait", "pause", "resume", "online", "offline" };
+	static readonly string[] verbs = { "tap", "key", "enter", "hit", "leave", "gui", "wait", "pause", "resume", "online", "offline" };
 	// Player commands; one with no verb is a click: "HudUI MenuClicked".
 	static void Do(params string[] commands) => Play.Do(commands.Select(c => verbs.Contains(c.Split(' ')[0]) ? c : "click " + c).ToArray());
 
@@ -509,8 +509,12 @@ public class JobTests
 	{
 		Begin();
 		Eq(1.6f, Camera.main.aspect);
+		Collider coin = GameObject.FindGameObjectsWithTag("Coin").Last().GetComponent<Collider>();
+		PhysicMaterial first = coin.material;
 		Do("hit TableSurface Coin");
-		Eq("TableSurfaceFriction", GameObject.FindGameObjectsWithTag("Coin").Last().GetComponent<Collider>().material.name);
+		Eq("TableSurfaceFriction", coin.material.name);
+		Do("leave TableSurface Coin");
+		Eq(first, coin.material);
 		GameObject sparks = Spawn(Gui.gaint_coin_prefab).GetComponent<CSGiantCoin>().particlesSFX;
 		Ok(!sparks.activeSelf);
 		Do("hit giant_coin(Clone) Coin");
