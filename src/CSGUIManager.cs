@@ -225,12 +225,13 @@ public class CSGUIManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Level-up and coin regeneration run here, so they tick once per OnGUI event, which can be
-	/// several times a frame, not once per frame. Nothing runs until Start finishes.
+	/// Level-up and coin regeneration run here, on the repaint event alone, so they tick once a
+	/// frame though OnGUI runs several times a frame. Nothing runs until Start finishes.
 	/// </summary>
 	void OnGUI()
 	{
 		if (GameIsInitializing)			{return;}
+		if (Event.current.type != EventType.Repaint)	{return;}
 		
 		hudManagerRef.UpdateHudStars (star_display);
 		hudManagerRef.UpdateLevelPrize (LevelPrize.ToString ());

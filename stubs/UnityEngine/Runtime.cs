@@ -1,6 +1,6 @@
-// Stand-in for Unity's time, input, application, screen, logging, immediate-mode GUI, animation,
-// audio, rendering handles and attributes. Input is what the hosting program feeds for one frame;
-// audio plays on no device: what is played is recorded; art is a blank placeholder.
+// Stand-in for Unity's time, input, application, screen, logging, immediate-mode GUI and its events,
+// animation, audio, rendering handles and attributes. Input is what the hosting program feeds for one
+// frame; audio plays on no device: what is played is recorded; art is a blank placeholder.
 using System;
 using System.Collections.Generic;
 
@@ -90,12 +90,21 @@ namespace UnityEngine
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 	}
 
+	public enum EventType { MouseUp, Repaint, Layout }
+
+	/// <summary>The GUI event that OnGUI is called for: several a frame.</summary>
+	public class Event
+	{
+		public static Event current = new Event();
+		public EventType type;
+	}
+
 	public static class GUI
 	{
 		internal static string clicked;
 
-		/// <summary>True in the frame in which the button with this text is clicked.</summary>
-		public static bool Button(Rect position, string text) { return text == clicked; }
+		/// <summary>True in the mouse-up event of the frame in which the button with this text is clicked.</summary>
+		public static bool Button(Rect position, string text) { return text == clicked && Event.current.type == EventType.MouseUp; }
 
 		/// <summary>Clicks the button with this text in the next frame.</summary>
 		public static void Click(string text) { clicked = text; }
