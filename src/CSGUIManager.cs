@@ -198,10 +198,10 @@ public class CSGUIManager : MonoBehaviour {
 			LevelUpReqProgress	= 40;
 			GameLevel 			= 1;
 		}
-		// A random prize is drawn every load, but a saved prize string, when present, is what the
-		// HUD shows first.
+		// A random prize is drawn every load; a saved prize, when present, takes its place.
 		LevelPrize				= (LevelUpPrizes)Random.Range(0,4);
-		hudManagerRef.UpdateLevelPrize (PlayerPrefs.GetString(PContants.KEY_LEVEL_UP_PRIZE, LevelPrize.ToString()));
+		LevelPrize				= (LevelUpPrizes)Enum.Parse(typeof(LevelUpPrizes), PlayerPrefs.GetString(PContants.KEY_LEVEL_UP_PRIZE, LevelPrize.ToString()));
+		hudManagerRef.UpdateLevelPrize (LevelPrize.ToString());
 	}
 
 	void LoadShakePower ()
