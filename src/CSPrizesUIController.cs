@@ -34,10 +34,16 @@ public class CSPrizesUIController : MonoBehaviour {
         CSHudUI.TableCamera.enabled = false;
     }
 
+    /// <summary>
+    /// The screen's back key and this controller's can both call this on one press; only the
+    /// first closes the screen.
+    /// </summary>
     public void ClosePrizesUI()
     {
+        if (!prizesUI) return;
         CSNavigation.Instance.Pop(prizesUI);
         Destroy(prizesUI);
+        prizesUI = null;
         // Frees assets only the destroyed screen was using.
         Resources.UnloadUnusedAssets();
        CSHudUI.TableCamera.enabled = true;
@@ -69,7 +75,10 @@ public class CSPrizesUIController : MonoBehaviour {
         isBackBtnEnabled = false;
     }
 
-    void Update()
+    /// <summary>
+    /// After every Update, so the screen that the close returns to does not take the same key press.
+    /// </summary>
+    void LateUpdate()
     {
         if (isBackBtnEnabled&&Input.GetKeyDown("escape"))
         {

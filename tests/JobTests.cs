@@ -421,6 +421,10 @@ public class JobTests
 		Is("Trade!", "PopUpTitle");
 		Do("PopUpUI OkClicked", "PrizesScreen(Clone) CrossClick");
 		Ok(!Play.Obj("PrizesScreen(Clone)")); Yes("MenuUI");
+		Do("PrizesUIController OpenPrizesUI MenuUI", "key escape", "wait 0.1");	// the pop-up's close turned the back key on
+		Ok(!Play.Obj("PrizesScreen(Clone)")); Yes("MenuUI"); Ok(!Play.Find<CSGameManager>().tableTapEnabled);
+		Do("key escape", "key escape");
+		Yes("QuitUI");
 		Done();
 	}
 
