@@ -148,10 +148,11 @@ public class CSUnlockCellUI : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// CanUnlock uses the count from the last UpdateCell, not a fresh read.
+	/// The count is read afresh, since another cell may have spent the same currency.
 	/// </summary>
 	public void UnlockCellClicked()
 	{
+		GetCurrentCount();
 		if(CanUnlock())
 		{
 			if(CSQuestUI.Instance.UnlockCell(cellIndex))

@@ -403,6 +403,12 @@ public class JobTests
 		Dev("Level", 3);
 		Do("PowerGroup RainbowClicked", "PowerGroup WallsClicked");
 		Eq("WallsAnimationMegaLarge", Anim("Walls"));	// Abbott's perk: super walls
+		CSUnlockCellUI twin = Play.Find<CSQuestUI>().balaCells.GetComponentsInChildren<CSUnlockCellUI>(true)[1];
+		twin.unlockType_ = CellUnlockType.Diamonds;	// two cells of 3 diamonds each
+		twin.reqCount = 3;
+		Dev("Diamonds", 3);
+		Do("HudUI PuzzlesBtnClicked", "QuestMap(Clone) BalaClicked", "BalaCell3 UnlockCellClicked", "BalaCell1 UnlockCellClicked");
+		Eq(0, Gui.DiamondsAvailable); Is("Not Enough Diamonds!", "QuestPopUpTitle");
 		Done();
 	}
 
