@@ -27,7 +27,7 @@ public class severalPositions : MonoBehaviour {
 		}
 		if (Input.GetKeyDown(KeyCode.P)) {
 			Xx-=5;
-			newPosition = Vec2;
+			newPosition = new Vector3 (Xx, Yy, Zz);
 		}
 		// The factor is smooth times deltaTime. With 2 at 60 fps, each frame covers about 3.3% of
 		// the remaining distance.

@@ -542,8 +542,8 @@ public class JobTests
 		Assert.Contains("OpenURL https://www.assetstore.unity3d.com/#/content/13868", Printed(() => Do("gui Asset Store Link")));
 		Do("key n", "key n", "wait 5");
 		Assert.Equal(5f, Play.Obj("SeveralPositions").transform.position.x, 1);
-		Do("key p");
-		Eq(10f, Play.Find<severalPositions>().newPosition.x);
+		Do("key p", "key p", "wait 5");	// back to 5, then 0
+		Assert.Equal(0f, Play.Obj("SeveralPositions").transform.position.x, 1);
 		Do("RampChanger", "PuzzleCell");
 		Yes("Ramp2", "PuzzleUnlockPanel"); No("Ramp1");
 		Assert.NotEqual(Quaternion.identity, Play.Obj("RotatingObject").transform.rotation);
