@@ -7,7 +7,7 @@ using Xunit;
 using C = PrizeColorType;
 using P = PrizeType;
 
-/// <summary>One test a job of JOBS.md: the game as the player joins it, and what its code computed.</summary>
+/// <summary>One test a job that the game offers: the game as the player joins it, and what its code computed.</summary>
 public class JobTests
 {
 	static CSGUIManager Gui => CSGUIManager.Instance;
@@ -76,7 +76,7 @@ public class JobTests
 	static void Done() => Eq(0, Engine.Exceptions);
 
 	[Fact]
-	public void Job01_StartAndFirstLaunch()
+	public void StartAndFirstLaunch()
 	{
 		Start("Loading");
 		Eq("Loading", Engine.SceneName); Assert.NotEmpty(L("LoadingTip"));
@@ -95,7 +95,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job02_DropCoinsByTapping()
+	public void DropCoinsByTapping()
 	{
 		Begin();
 		Do("tap", "tap", "tap", "tap", "tap");
@@ -117,7 +117,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job03_CollectAtFrontEdge()
+	public void CollectAtFrontEdge()
 	{
 		Begin();
 		float power = Gui.ShakePower;
@@ -136,7 +136,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job03_SpecialCoinsGiveTheirUpgradeLevelRewards()
+	public void SpecialCoinsGiveTheirUpgradeLevelRewards()
 	{
 		Begin();
 		Dev("Bucks", 3);
@@ -164,7 +164,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job04_ItemsFallingOffTheSides()
+	public void ItemsFallingOffTheSides()
 	{
 		Begin();
 		Quiet();
@@ -184,7 +184,7 @@ public class JobTests
 	static int Specials() => new[] { "BonusCoin", "BonusXP15", "CoinGift", "CoinShower", "GiantCoin", "RainbowCoin", "BucksCoin", "DiamondCoin" }.Sum(N);
 
 	[Fact]
-	public void Job05_TableSpawns()
+	public void TableSpawns()
 	{
 		Begin();
 		PlayerPrefs.SetFloat(PContants.KEY_PRIZE_DROP_PROGRESS, 99.5f);
@@ -200,7 +200,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job06_CoinRegenerationAndLevelUp()
+	public void CoinRegenerationAndLevelUp()
 	{
 		Begin();
 		Is("Limit Full", "RegenTimerLabel");
@@ -219,7 +219,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job07_TablePowers()
+	public void TablePowers()
 	{
 		Begin();
 		Dev("Rainbow", 2);
@@ -247,7 +247,7 @@ public class JobTests
 		+ string.Join(";", GameObject.FindGameObjectsWithTag("TableGift").Select(g => g.name.Replace("(Clone)", "") + g.transform.position).OrderBy(s => s));
 
 	[Fact]
-	public void Job08_SaveAndRestore()
+	public void SaveAndRestore()
 	{
 		Begin();
 		Dev("Exp", 45);
@@ -271,7 +271,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job09_Shop()
+	public void Shop()
 	{
 		Begin();
 		Do("HudUI CoinShopClicked none");
@@ -299,7 +299,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job10_OutOfCoins()
+	public void OutOfCoins()
 	{
 		Begin();
 		Dev("Coins", -150);
@@ -320,7 +320,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job11_SlotMachine()
+	public void SlotMachine()
 	{
 		Begin();
 		Do("SlotUIController OpenSlotMachine", "SlotBetButton");
@@ -349,7 +349,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job12_Upgrades()
+	public void Upgrades()
 	{
 		Begin();
 		Do("HudUI SpecialCoinsClicked");
@@ -376,7 +376,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job13_CastleQuests()
+	public void CastleQuests()
 	{
 		Begin();
 		Dev("Diamonds", 1);
@@ -413,7 +413,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job14_PrizesScreen()
+	public void PrizesScreen()
 	{
 		Begin();
 		In("TableGift");
@@ -435,7 +435,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job15_Wheel()
+	public void Wheel()
 	{
 		Begin();
 		Do("Wheel OpenWheel");
@@ -447,7 +447,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job16_MenuBackKeyAndQuit()
+	public void MenuBackKeyAndQuit()
 	{
 		Begin();
 		Do("HudUI MenuClicked");
@@ -469,7 +469,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job17_DevPanel()
+	public void DevPanel()
 	{
 		Begin();
 		Dev("Coins", 5);
@@ -487,7 +487,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job18_ChristmasEvent()
+	public void ChristmasEvent()
 	{
 		Begin();
 		CSEventManager ev = CSEventManager.Instance;
@@ -515,7 +515,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job19_SmallSceneScripts()
+	public void SmallSceneScripts()
 	{
 		Begin();
 		Eq(1.6f, Camera.main.aspect);
