@@ -211,7 +211,7 @@ public class CSPrizesPool : MonoBehaviour {
             CSUpgradeCell Cell = controllerArray[rand2];
             int upgradeCellLevel = CSUpgradesManager.Instance.GetUpgradeLevel(Cell.myUpgradeType_);
             // Cells at level 5 or above are skipped.
-            if (upgradeCellLevel < 5)
+            if (upgradeCellLevel < GConstants.MAX_UPGRADE_LEVEL)
             {
                 int prizeIndex = GetAvailableUpgradePrizeIndex(Cell, upgradeCellLevel);
                 if (prizeIndex != -1)
