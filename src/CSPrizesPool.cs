@@ -258,30 +258,30 @@ public class CSPrizesPool : MonoBehaviour {
     /// </summary>
     public int GetAvailableUpgradePrizeIndex(CSUpgradeCell upCellCtrl, int upgradeLevel)
     {
-        int rand = -1;
+        int prizeIndex = -1;
         int requiredPrizes = upCellCtrl.CalculateRequiredCount(upgradeLevel);
         int sc = CSPrizesManager.Instance.GetPrizeScore(upCellCtrl.prizeType1, upCellCtrl.prizeColor1);
         if (sc < requiredPrizes)
         {
-            rand = 1;
+            prizeIndex = 1;
         }
         else
         {
             sc = CSPrizesManager.Instance.GetPrizeScore(upCellCtrl.prizeType2, upCellCtrl.prizeColor2);
             if (sc < requiredPrizes)
             {
-                rand = 2;
+                prizeIndex = 2;
             }
             else
             {
                 sc = CSPrizesManager.Instance.GetPrizeScore(upCellCtrl.prizeType3, upCellCtrl.prizeColor3);
                 if (sc < requiredPrizes)
                 {
-                    rand = 3;
+                    prizeIndex = 3;
                 }
             }
         }
-        return rand;
+        return prizeIndex;
     }
     #region GetPrizeObject
 
