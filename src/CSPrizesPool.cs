@@ -207,8 +207,8 @@ public class CSPrizesPool : MonoBehaviour {
             {
                 controllerArray = upgradeUIController.GetSpecialUpgradeControllers();
             }
-            int rand2 = Random.Range(0, controllerArray.Length);
-            CSUpgradeCell Cell = controllerArray[rand2];
+            int cellIndex = Random.Range(0, controllerArray.Length);
+            CSUpgradeCell Cell = controllerArray[cellIndex];
             int upgradeCellLevel = CSUpgradesManager.Instance.GetUpgradeLevel(Cell.myUpgradeType_);
             // Cells at level 5 or above are skipped.
             if (upgradeCellLevel < GConstants.MAX_UPGRADE_LEVEL)
