@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class CSLoadingUI : MonoBehaviour
 {
-    int i = 0;
+    int dotStep = 0;
     public UILabel loading;
     void Awake(){
 
@@ -21,9 +21,9 @@ public class CSLoadingUI : MonoBehaviour
     }
 
     void ChangeLabel(){
-        i++;
-        // i is never reset, so each Show resumes the dot cycle where it stopped.
-        switch (i % 5) {
+        dotStep++;
+        // dotStep is never reset, so each Show resumes the dot cycle where it stopped.
+        switch (dotStep % 5) {
             case 0:
                 loading.text = "Loading";
                 break;
