@@ -52,13 +52,13 @@ public class CSDesertStorm : MonoBehaviour {
 
 		// When this returns true the storm lasts 10 seconds instead of 5, and the loop sound plays
 		// again at 4 seconds to fill the longer run.
-		bool enabled = gui_manager_ref.GetPowerTypeAndConsumeKarma();
-		tween.duration = enabled ? 10 : 5;
+		bool powerFull = gui_manager_ref.GetPowerTypeAndConsumeKarma();
+		tween.duration = powerFull ? 10 : 5;
 
 		tween.enabled = true;
 		tween.SetOnFinished(new EventDelegate(this, "StormFinished"));
 
-		if(enabled)
+		if(powerFull)
 			Invoke ("PlaySoundAgain", 4);
 	}
 
