@@ -19,10 +19,10 @@ public class severalPositions : MonoBehaviour {
 		nextPosition ();
 	}
 	void nextPosition(){
-		Vector3 Vec2 = new Vector3 (Xx, Yy, Zz) ;
+		Vector3 stepPosition = new Vector3 (Xx, Yy, Zz) ;
 
 		if (Input.GetKeyDown(KeyCode.N)) {
-			newPosition = Vec2;
+			newPosition = stepPosition;
 			Xx+=5;
 		}
 		if (Input.GetKeyDown(KeyCode.P)) {
