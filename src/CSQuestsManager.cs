@@ -81,18 +81,14 @@ public class CSQuestsManager : MonoBehaviour {
 		int[] cellsArray = GetQuestCells(questType_);
 		if(cellsArray != null && cellIndex >= 0 && cellIndex < cellsArray.Length) 
 		{
-			bool ret = cellsArray[cellIndex] == 1 ? true : false;
-
-			return ret;
+			return cellsArray[cellIndex] == 1 ? true : false;
 		}
 		return false;
 	}
 
 	public bool IsQuestCellLocked(QuestType questType_, int cellIndex)
 	{
-		bool isUnlocked = IsQuestCellUnlocked(questType_, cellIndex);
-
-		return !isUnlocked;
+		return !IsQuestCellUnlocked(questType_, cellIndex);
 	}
 
 	/// <summary>
