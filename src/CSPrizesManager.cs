@@ -169,8 +169,7 @@ public class CSPrizesManager : MonoBehaviour {
 
     public int GetPrizeScore(PrizeType prizeType_, PrizeColorType color)
     {
-        int color_ = (int)color;
-        return GetPrizeScores(prizeType_)[color_];
+        return GetPrizeScores(prizeType_)[(int)color];
     }
 
     public int[] GetPrizeScores(PrizeType prizeType_)
