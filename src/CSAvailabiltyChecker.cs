@@ -105,7 +105,7 @@ public class CSAvailabiltyChecker : MonoBehaviour
     public bool CanUpgrade(CSUpgradeCell upgradeCtrl)
     {
         int curLevel = CSUpgradesManager.Instance.GetUpgradeLevel( upgradeCtrl.myUpgradeType_ );
-        if(curLevel >= 5)
+        if(curLevel >= GConstants.MAX_UPGRADE_LEVEL)
             return false;
 
         int                 buyCount = upgradeCtrl.CalculateRequiredCount( curLevel );
