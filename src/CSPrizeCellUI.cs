@@ -117,8 +117,8 @@ public class CSPrizeCellUI : MonoBehaviour {
         // Sells one prize at a time; the manager rejects the change if the count would go
         // negative, but the coins below are still credited.
         CSPrizesManager.Instance.UpdatePrizesScore(myPrizeType, color_, UpdationType.Subtraction, amount_);
-        guiManagerRef.CoinsAvailable += 12;
-        guiManagerRef.BucksAvailable += 1;
+        guiManagerRef.CoinsAvailable += DConstants.PRIZE_CELL_COINS;
+        guiManagerRef.BucksAvailable += DConstants.PRIZE_CELL_BUCKS;
         // Refresh after the sale so a count that just hit zero disables its button.
         UpdateCell();
         parenScript.UpdateStats();
