@@ -228,13 +228,13 @@ public class CSCoin_Donater : MonoBehaviour
     {
         specialCoinRunTimeTransform = GoldCoin_Main.transform.position;
         Destroy(GoldCoin_Main);
-        GameObject specialCoinPrefab = Instantiate(CSSpecialCoinsProbManager.Instance.GetRandomSpCoinPrefab(), specialCoinRunTimeTransform, Get180Rotation()) as GameObject;
+        GameObject specialCoinPrefab = Instantiate(CSSpecialCoinsProbManager.Instance.GetRandomSpCoinPrefab(), specialCoinRunTimeTransform, Get180Rotation());
         int randomSpecialEffectCoin = Random.Range(0, specialCoinEffects.Length);
         // Relies on the special-drop sound entries being consecutive, one per entry in
         // specialCoinEffects.
         sound_manager.PlaySoundEffect((int)SoundEffects.sfx_wall_break_special_drop1 + randomSpecialEffectCoin);
 
-        GameObject effectObj = Instantiate(specialCoinEffects[randomSpecialEffectCoin], specialCoinRunTimeTransform, Quaternion.identity) as GameObject;
+        GameObject effectObj = Instantiate(specialCoinEffects[randomSpecialEffectCoin], specialCoinRunTimeTransform, Quaternion.identity);
         effectObj.transform.parent = specialCoinPrefab.transform;
 
         // XP coins are not counted toward the table limit and do not reset emptyTries.
@@ -249,7 +249,7 @@ public class CSCoin_Donater : MonoBehaviour
     void DropSpecialCoin()
     {
         Vector3 dropPos = GetRandomPrizePos();
-        GameObject specialCoinPrefab = Instantiate(CSSpecialCoinsProbManager.Instance.GetRandomSpCoinPrefab(), dropPos, Get180Rotation()) as GameObject;
+        GameObject specialCoinPrefab = Instantiate(CSSpecialCoinsProbManager.Instance.GetRandomSpCoinPrefab(), dropPos, Get180Rotation());
         // Plays the sound entry just before the big coin sound.
         sound_manager.PlaySoundEffect((int)SoundEffects.sfx_money1table_big_coin - 1);
         bool isXpSpCoin = specialCoinPrefab.name.ToLower().Contains("xp");
@@ -266,16 +266,16 @@ public class CSCoin_Donater : MonoBehaviour
         
         // Mojo coins fall along the back edge, across a wider x range than other drops.
         Vector3 dropPos = new Vector3(UnityEngine.Random.Range(-14f, 14f), 20f, 26f);
-        GameObject specialCoinPrefab = Instantiate(CSSpecialCoinsProbManager.Instance.GetMojoCoin(), dropPos, Get180Rotation()) as GameObject;
+        GameObject specialCoinPrefab = Instantiate(CSSpecialCoinsProbManager.Instance.GetMojoCoin(), dropPos, Get180Rotation());
         sound_manager.PlaySoundEffect((int)SoundEffects.sfx_money1table_big_coin - 1);
     }
 
     public void DropGift()
     {
         Vector3 dropPos = GetRandomPrizePos();
-        GameObject newGiftToDrop = Instantiate(CSPrizesPool.Instance.GetFavouredPrize(), dropPos, Get180Rotation()) as GameObject;
+        GameObject newGiftToDrop = Instantiate(CSPrizesPool.Instance.GetFavouredPrize(), dropPos, Get180Rotation());
 
-        GameObject effect = Instantiate(prizes_effect, dropPos, Quaternion.identity) as GameObject;
+        GameObject effect = Instantiate(prizes_effect, dropPos, Quaternion.identity);
         effect.transform.parent = newGiftToDrop.transform;
 
         sound_manager.PlaySoundEffect((int)SoundEffects.sfx_prize_bounce1);
@@ -620,7 +620,7 @@ public class CSCoin_Donater : MonoBehaviour
 
     void ChristmasItemCollected()
     {
-        GameObject christmasItemCollectedBanner = Instantiate(santaUIPrefab) as GameObject;
+        GameObject christmasItemCollectedBanner = Instantiate(santaUIPrefab);
         christmasItemCollectedBanner.transform.parent = this.hudManagerRef.gameObject.transform.parent;
         christmasItemCollectedBanner.transform.localScale = new Vector3(1, 1, 1);
         christmasItemCollectedBanner.transform.localPosition = new Vector3(0, 58, 0);
@@ -635,9 +635,9 @@ public class CSCoin_Donater : MonoBehaviour
     void InstantiateGiftCoinGift()
     {
         Vector3 dropPos = GetRandomPrizePos();
-        GameObject newGiftToDrop = Instantiate(CSPrizesPool.Instance.GetFavouredPrize(), dropPos, Get180Rotation()) as GameObject;
+        GameObject newGiftToDrop = Instantiate(CSPrizesPool.Instance.GetFavouredPrize(), dropPos, Get180Rotation());
 
-        GameObject effect = Instantiate(prizes_effect, dropPos, Quaternion.identity) as GameObject;
+        GameObject effect = Instantiate(prizes_effect, dropPos, Quaternion.identity);
         effect.transform.parent = newGiftToDrop.transform;
 
         GConstants.UpdateGiftsCount(UpdationType.Addition, 1);
@@ -646,7 +646,7 @@ public class CSCoin_Donater : MonoBehaviour
     void InstantiateGiftCoinSpecialCoin()
     {
         Vector3 dropPos = GetRandomPrizePos();
-        GameObject specialCoinPrefab = Instantiate(CSSpecialCoinsProbManager.Instance.GetRandomSpCoinPrefab(), dropPos, Get180Rotation()) as GameObject;
+        GameObject specialCoinPrefab = Instantiate(CSSpecialCoinsProbManager.Instance.GetRandomSpCoinPrefab(), dropPos, Get180Rotation());
 
         bool isXpSpCoin = specialCoinPrefab.name.ToLower().Contains("xp");
         if (!isXpSpCoin)
@@ -803,7 +803,7 @@ public class CSCoin_Donater : MonoBehaviour
     public void SpawnDevGift(string prz, string clr)
     {
         Vector3 dropPos = GetRandomPrizePos();
-        GameObject newGiftToDrop = Instantiate(CSPrizesPool.Instance.GetPrizeGameObject(prz, clr), dropPos, Get180Rotation()) as GameObject;
+        GameObject newGiftToDrop = Instantiate(CSPrizesPool.Instance.GetPrizeGameObject(prz, clr), dropPos, Get180Rotation());
 
         sound_manager.PlaySoundEffect((int)SoundEffects.sfx_prize_bounce1);
 
