@@ -742,12 +742,12 @@ public class CSCoin_Donater : MonoBehaviour
         curGrav.y = -90f;
         Physics.gravity = curGrav;
 
-        Hashtable ht1 = new Hashtable();
+        Hashtable shakeArgs = new Hashtable();
 
-        ht1.Add("z", 1f);
-        ht1.Add("x", 0.8f);
-        ht1.Add("time", 1f);
-        iTween.ShakePosition(model, ht1);
+        shakeArgs.Add("z", 1f);
+        shakeArgs.Add("x", 0.8f);
+        shakeArgs.Add("time", 1f);
+        iTween.ShakePosition(model, shakeArgs);
         CSVibrationManager.Vibrate();
 
         GameObject[] coins = GameObject.FindGameObjectsWithTag("Coin"); for (int i = 0; i < coins.Length; i++)
