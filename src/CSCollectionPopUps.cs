@@ -22,7 +22,7 @@ public class CSCollectionPopUps : MonoBehaviour {
 
 	public GameObject presentBoxHeartsPrefab;
 
-	GameObject pt;
+	GameObject heartsEffect;
 
 
 	/// <summary>
@@ -126,12 +126,12 @@ public class CSCollectionPopUps : MonoBehaviour {
 	void ShowPrizeBox()
 	{
 		// Only one hearts effect is kept; the previous one is destroyed before a new one is made.
-		if (pt) {
-			Destroy (pt);		
+		if (heartsEffect) {
+			Destroy (heartsEffect);		
 		}
-		pt = Instantiate(presentBoxHeartsPrefab) as GameObject;
-		pt.transform.parent = prizeBox.transform;
-		pt.transform.localPosition = new Vector3(0, -2.86f, 0);
+		heartsEffect = Instantiate(presentBoxHeartsPrefab) as GameObject;
+		heartsEffect.transform.parent = prizeBox.transform;
+		heartsEffect.transform.localPosition = new Vector3(0, -2.86f, 0);
 		prizeBox.SetActive (true);
 		// The position is reset before the tween restarts so each prize box rises from the same
 		// start.
