@@ -129,7 +129,7 @@ public class CSCollectionPopUps : MonoBehaviour {
 		if (heartsEffect) {
 			Destroy (heartsEffect);		
 		}
-		heartsEffect = Instantiate(presentBoxHeartsPrefab) as GameObject;
+		heartsEffect = Instantiate(presentBoxHeartsPrefab);
 		heartsEffect.transform.parent = prizeBox.transform;
 		heartsEffect.transform.localPosition = new Vector3(0, -2.86f, 0);
 		prizeBox.SetActive (true);
