@@ -27,7 +27,7 @@ public class CSQuestUI : MonoBehaviour {
 
 	public void ShowQuest(QuestType qType_, CSQuestMapUI mapUI)
 	{
-		unlockUI = Instantiate(unlockUIPrefab) as GameObject;
+		unlockUI = Instantiate(unlockUIPrefab);
 		unlockUI.transform.parent = gameObject.transform;
 		unlockUI.transform.localPosition = new Vector3(0, 0, 0);
 		unlockUI.transform.localScale = new Vector3(1, 1, 1);
@@ -78,7 +78,7 @@ public class CSQuestUI : MonoBehaviour {
 			refs.questUnlockedObj.SetActive(false);
 			//activate quest cells stuffs
 			cellStates = CSQuestsManager.Instance.GetQuestCells(myQuestType_);
-			questCells = Instantiate(cellsPrefabObj) as GameObject;
+			questCells = Instantiate(cellsPrefabObj);
 			questCells.transform.parent = unlockUI.transform;
 			questCells.transform.localPosition = new Vector3(-1, 16, 0);
 			questCells.transform.localScale = new Vector3(1, 1, 1);
