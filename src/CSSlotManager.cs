@@ -145,9 +145,9 @@ public class CSSlotManager : MonoBehaviour {
 			firstR = 2;
 		}
 
-		int t1 = (int)Mathf.Floor(Random.Range(0, firstR));
+		int roll = (int)Mathf.Floor(Random.Range(0, firstR));
 
-		if (t1 == 0)
+		if (roll == 0)
 			return prizesPositions [(int)Mathf.Floor (Random.Range (0, prizesPositions.Length))];
 		else
 			return emptyPositions [(int)Mathf.Floor (Random.Range (0, emptyPositions.Length))];
