@@ -87,13 +87,13 @@ public class CSSlotManager : MonoBehaviour {
 		int firstI = (int)Mathf.Floor(Random.Range(0, rotatePositions.Length));
 
 		int maxValue = 0, minValue = 0;
-		int firstValue = 0;
+		int positionIndex = 0;
 
 		for(int i=0; i<wheels.Length; i++)
 		{
 			if(i == 0)
 			{
-				firstValue = GetFirstItemId();
+				positionIndex = GetFirstItemId();
 			}
 			else
 			{
@@ -116,12 +116,12 @@ public class CSSlotManager : MonoBehaviour {
 					}
 				}
 
-				firstValue = (int)Mathf.Floor(Random.Range(minValue, maxValue));
+				positionIndex = (int)Mathf.Floor(Random.Range(minValue, maxValue));
 			}
 
-			outcome[i] = rotatePositions[firstValue];
+			outcome[i] = rotatePositions[positionIndex];
 
-			firstI = firstValue;
+			firstI = positionIndex;
 		}
 
 		startSpining();
