@@ -84,7 +84,7 @@ public class CSSlotManager : MonoBehaviour {
 	{
 		areWeSpinning = true;
 
-		int firstI = (int)Mathf.Floor(Random.Range(0, rotatePositions.Length));
+		int previousIndex = (int)Mathf.Floor(Random.Range(0, rotatePositions.Length));
 
 		int maxValue = 0, minValue = 0;
 		int positionIndex = 0;
@@ -106,13 +106,13 @@ public class CSSlotManager : MonoBehaviour {
 				{
 					if(uiRef.betSelected == BetType.High)
 					{
-						minValue = firstI - 4 >= 0 ? firstI - 4 : 0;
-						maxValue = firstI + 4 < rotatePositions.Length ? firstI + 4 : rotatePositions.Length;
+						minValue = previousIndex - 4 >= 0 ? previousIndex - 4 : 0;
+						maxValue = previousIndex + 4 < rotatePositions.Length ? previousIndex + 4 : rotatePositions.Length;
 					}
 					else
 					{
-						minValue = firstI - 3 >= 0 ? firstI - 3 : 0;
-						maxValue = firstI + 2 < rotatePositions.Length ? firstI + 2 : rotatePositions.Length;
+						minValue = previousIndex - 3 >= 0 ? previousIndex - 3 : 0;
+						maxValue = previousIndex + 2 < rotatePositions.Length ? previousIndex + 2 : rotatePositions.Length;
 					}
 				}
 
@@ -121,7 +121,7 @@ public class CSSlotManager : MonoBehaviour {
 
 			outcome[i] = rotatePositions[positionIndex];
 
-			firstI = positionIndex;
+			previousIndex = positionIndex;
 		}
 
 		startSpining();
