@@ -215,9 +215,9 @@ public class CSSlotManager : MonoBehaviour {
 		//Loop through the matches
 		foreach( string temp in matches )
 		{
-			string[] sy = temp.Split( char.Parse(":") );
-			string outcomeString = sy[1];
-			string[] matchArray = sy[0].Split( char.Parse("|") );
+			string[] matchParts = temp.Split( char.Parse(":") );
+			string outcomeString = matchParts[1];
+			string[] matchArray = matchParts[0].Split( char.Parse("|") );
 
 			//Check if the match line up
 			if( matchArray[0] == paymentArray[0] || matchArray[0] == "*" )
