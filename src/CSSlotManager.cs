@@ -213,9 +213,9 @@ public class CSSlotManager : MonoBehaviour {
 		int bestMatch = -1;
 				
 		//Loop through the matches
-		foreach( string temp in matches )
+		foreach( string match in matches )
 		{
-			string[] matchParts = temp.Split( char.Parse(":") );
+			string[] matchParts = match.Split( char.Parse(":") );
 			string outcomeString = matchParts[1];
 			string[] matchArray = matchParts[0].Split( char.Parse("|") );
 
