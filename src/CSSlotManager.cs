@@ -8,7 +8,7 @@ public class CSSlotManager : MonoBehaviour {
 	public float[] rotatePositions;
 	public string[] matches;
 	float[] outcome;
-	int wonCoins = 0;
+	int wonCombination = 0;
 	public AudioClip coinDrop, winner, startSpinning;
 	public CSSlotUI uiRef;
 	public GameObject snowFlake;
@@ -340,7 +340,7 @@ public class CSSlotManager : MonoBehaviour {
 					break;
 			}
 
-			wonCoins = bestMatch;
+			wonCombination = bestMatch;
 			StartCoroutine(wonTime());
 
 			if( isEpicWin )
@@ -417,6 +417,6 @@ public class CSSlotManager : MonoBehaviour {
 	IEnumerator wonTime()
 	{
 		yield return new WaitForSeconds (3);
-		wonCoins = 0;
+		wonCombination = 0;
 	}
 }
