@@ -31,7 +31,7 @@ public class CSSlotUIController : MonoBehaviour {
 		// The table camera is turned off while the machine is shown. CloseSlotMachine turns it
 		// back on.
 		CSHudUI.TableCamera.enabled = false;
-		wholeSlotMachine = (GameObject)Instantiate(slotMachinePrefab);
+		wholeSlotMachine = Instantiate(slotMachinePrefab);
 		wholeSlotMachine.transform.parent = gameObject.transform;
 		wholeSlotMachine.transform.localScale = new Vector3(1f,1f,1f);
 		wholeSlotMachine.transform.localPosition = new Vector3(0f, 0f, 0f);
@@ -63,7 +63,7 @@ public class CSSlotUIController : MonoBehaviour {
 	}
 	
 	public void ShowPayTable() {
-		payTableUI = (GameObject)Instantiate(payTablePrefab);
+		payTableUI = Instantiate(payTablePrefab);
 		payTableUI.transform.parent = payTableParent.transform;
 		payTableUI.transform.localScale = new Vector3(1f,1f,1f);
 		payTableUI.transform.localPosition = new Vector3(0f, 0f, 0f);
