@@ -40,7 +40,7 @@ public class CSWheel : MonoBehaviour
         // Table taps are blocked while the wheel is open.
         game_manager.tableTapEnabled = false;
 
-		wheelUI = GameObject.Instantiate (wheelPrefab) as GameObject;
+		wheelUI = GameObject.Instantiate (wheelPrefab);
 		wheelUI.transform.parent = gameObject.transform;
 
 		wheelUI.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);
