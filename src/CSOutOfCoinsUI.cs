@@ -75,12 +75,12 @@ public class CSOutOfCoinsUI : MonoBehaviour {
 	bool CanEarn()
 	{
 		// CanEarn is true when there is no internet, or when no coin video is available.
-		bool available = (Application.internetReachability == NetworkReachability.NotReachable);
+		bool canEarn = (Application.internetReachability == NetworkReachability.NotReachable);
 
-		if(!available)
-			available = !CSAdsManager.Instance.IsVideoAvailable(VideoRewardType.Coins);
+		if(!canEarn)
+			canEarn = !CSAdsManager.Instance.IsVideoAvailable(VideoRewardType.Coins);
 
-		return available;
+		return canEarn;
 	}
 
 	public void UpdateTimer(string str)
