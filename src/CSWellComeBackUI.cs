@@ -44,9 +44,9 @@ public class CSWellComeBackUI : MonoBehaviour {
 		offlineCoinsGained.text = str;
 
 		// Each upgrade level takes one minute off 10; for example level 3 gives "07 Min.". The
-		// leading "0" assumes val stays between 0 and 9.
-		int val = 10 - CSUpgradesManager.Instance.GetUpgradeLevel(UpgradeType.OfflineRegenTimer);
-		min.text = "0" + val + " Min.";
+		// leading "0" assumes minutes stays between 0 and 9.
+		int minutes = 10 - CSUpgradesManager.Instance.GetUpgradeLevel(UpgradeType.OfflineRegenTimer);
+		min.text = "0" + minutes + " Min.";
 		sec.text = CSUpgradesManager.Instance.GetOnlineTimerDuration(-1) + " Sec.";
 
 		regenLimit.text = guiManager_ref.RegenLimit + " Coins";
