@@ -515,10 +515,10 @@ public class CSGUIManager : MonoBehaviour {
 	{
 		if(CSEventManager.Instance.IsEventAwardValid())
 		{
-			// Despite its name, isFirstTime is true once the award has already been given, so this
-			// branch drops the award only once.
-			bool isFirstTime = CSPlayerPrefsX.GetBool(PContants.KEY_CHRISTMAS_AWARD_START, false);
-			if(!isFirstTime)
+			// awardAlreadyGiven is true once the award has been given, so this branch drops the award
+			// only once.
+			bool awardAlreadyGiven = CSPlayerPrefsX.GetBool(PContants.KEY_CHRISTMAS_AWARD_START, false);
+			if(!awardAlreadyGiven)
 			{
 				Vector3 startPos = new Vector3(Random.Range (-2.78f, 5.27f), 17, Random.Range (-2f, 10));
 				GameObject obj = event_candy_prefab;
