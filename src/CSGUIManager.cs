@@ -460,8 +460,8 @@ public class CSGUIManager : MonoBehaviour {
 		if (PlayerPrefs.HasKey (PContants.KEY_PAUSEQUIT_TIME))
 		{
 			DateTime time = DateTime.Now;
-			long temp= Convert.ToInt64(PlayerPrefs.GetString (PContants.KEY_PAUSEQUIT_TIME));
-			DateTime oldDate = DateTime.FromBinary(temp);
+			long quitTimeBinary= Convert.ToInt64(PlayerPrefs.GetString (PContants.KEY_PAUSEQUIT_TIME));
+			DateTime oldDate = DateTime.FromBinary(quitTimeBinary);
 			TimeSpan difference = time.Subtract(oldDate);
 			
 			if (time.Year > oldDate.Year || time.DayOfYear > oldDate.DayOfYear)
