@@ -294,11 +294,11 @@ public class CSGUIManager : MonoBehaviour {
 			}
 			
 			int carry 	= LevelUpCurProgress - LevelUpReqProgress;
-			float c 	= GameLevel % 4 == 0 ? 2f : 3.95f;
+			float requirementMultiplier 	= GameLevel % 4 == 0 ? 2f : 3.95f;
 			// Uses integer division. Example: going to level 2 with a requirement of 40 adds 40/2
 			// + (int)(3.95*2) = 20 + 7, so the requirement becomes 67. The multiplier is 2 on
 			// levels divisible by 4.
-			LevelUpReqProgress += (LevelUpReqProgress / GameLevel) + (int)(c * GameLevel);
+			LevelUpReqProgress += (LevelUpReqProgress / GameLevel) + (int)(requirementMultiplier * GameLevel);
 			LevelUpCurProgress 	= carry;
 			
 			ForLevelUp ();
