@@ -275,20 +275,20 @@ public class CSGUIManager : MonoBehaviour {
 			
 			// The next prize cycles with the new level. Example: level 4 gives Plus1CoinRegen, 5
 			// gives Bucks, 6 GiantCoin, 7 Daimond.
-			int itr = GameLevel % 4;
-			if(itr == 0)
+			int prizeSlot = GameLevel % 4;
+			if(prizeSlot == 0)
 			{
 				LevelPrize = LevelUpPrizes.Plus1CoinRegen;
 			}
-			else if(itr == 1)
+			else if(prizeSlot == 1)
 			{
 				LevelPrize = LevelUpPrizes.Bucks;
 			}
-			else if(itr == 2)
+			else if(prizeSlot == 2)
 			{
 				LevelPrize = LevelUpPrizes.GiantCoin;
 			}
-			else if(itr == 3)
+			else if(prizeSlot == 3)
 			{
 				LevelPrize = LevelUpPrizes.Daimond;
 			}
