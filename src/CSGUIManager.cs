@@ -733,8 +733,8 @@ public class CSGUIManager : MonoBehaviour {
 	{
 		int sentinal 		= -1;
 		
-		int new_item 		= PlayerPrefs.GetInt(PContants.KEY_COIN_BASIC + PContants.KEY_SUF_TOTAL,sentinal);
-		if (new_item == sentinal)
+		int savedBasicCoinTotal 		= PlayerPrefs.GetInt(PContants.KEY_COIN_BASIC + PContants.KEY_SUF_TOTAL,sentinal);
+		if (savedBasicCoinTotal == sentinal)
 		{
 			LoadDefaultTable();
 			GConstants.UpdateSpecialCoinsCount(UpdationType.Addition, 2);
