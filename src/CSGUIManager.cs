@@ -139,8 +139,8 @@ public class CSGUIManager : MonoBehaviour {
 		}
 		else
 		{
-			initially_coins_available = 150;
-			RegenLimit = 50;
+			initially_coins_available = DConstants.STARTING_COINS;
+			RegenLimit = DConstants.STARTING_REGEN_LIMIT;
 			CoinsAvailable = initially_coins_available;
 			while_ofline_coin_gained = 0;
 		}
@@ -206,7 +206,7 @@ public class CSGUIManager : MonoBehaviour {
 
 	void LoadShakePower ()
 	{
-		ShakePower				= PlayerPrefs.GetFloat (PContants.KEY_SHAKE_POWER, 10);
+		ShakePower				= PlayerPrefs.GetFloat (PContants.KEY_SHAKE_POWER, DConstants.STARTING_SHAKE_POWER);
 	}
 	
 	void LoadAvailableRainbowCoins ()
@@ -352,7 +352,7 @@ public class CSGUIManager : MonoBehaviour {
 		{
 			if (rainbowcoins_available_ == -1)
 			{
-				rainbowcoins_available_ = PlayerPrefs.GetInt(PContants.KEY_RAINBOWCOINS_AVAILABLE, 2);
+				rainbowcoins_available_ = PlayerPrefs.GetInt(PContants.KEY_RAINBOWCOINS_AVAILABLE, DConstants.STARTING_RAINBOW_COINS);
 			}
 			return rainbowcoins_available_;
 		}
@@ -372,7 +372,7 @@ public class CSGUIManager : MonoBehaviour {
 		{
 			if (bucksAvailable_ == -1)
 			{
-				bucksAvailable_ = PlayerPrefs.GetInt(PContants.KEY_BUCKS_AVAILABLE, 2);
+				bucksAvailable_ = PlayerPrefs.GetInt(PContants.KEY_BUCKS_AVAILABLE, DConstants.STARTING_BUCKS);
 			}
 			return bucksAvailable_;
 		}
@@ -392,7 +392,7 @@ public class CSGUIManager : MonoBehaviour {
 		{
 			if (diamondsAvailable_ == -1)
 			{
-				diamondsAvailable_ = PlayerPrefs.GetInt(PContants.KEY_DIAMONDS_AVAILABLE, 1);
+				diamondsAvailable_ = PlayerPrefs.GetInt(PContants.KEY_DIAMONDS_AVAILABLE, DConstants.STARTING_DIAMONDS);
 			}
 			return diamondsAvailable_;
 		}
