@@ -566,7 +566,7 @@ public class CSGUIManager : MonoBehaviour {
 	{
 		// The 33 threshold must match GetPowerTypeAndConsumeKarma: 33 or more allows a shake, and
 		// 66 or more makes it super.
-		bool canPerform = ShakePower >= 33;
+		bool canPerform = ShakePower >= DConstants.POWER_THRESH_SMALL_I;
 		if(!canPerform && playNotEnoughSound)
 		{
 			sound_manager.PlaySoundEffect (SoundType.EmptyBar);
@@ -577,9 +577,9 @@ public class CSGUIManager : MonoBehaviour {
 	public bool GetPowerTypeAndConsumeKarma()
 	{
 		bool isSuper = false;
-		if(ShakePower >= 33)
+		if(ShakePower >= DConstants.POWER_THRESH_SMALL_I)
 		{
-			if(ShakePower >= 66)
+			if(ShakePower >= DConstants.POWER_THRESH_LARGE_I)
 			{
 				isSuper = true;
 			}
