@@ -860,7 +860,7 @@ public class CSGUIManager : MonoBehaviour {
 			}
 			else
 			{
-				snowObj = Instantiate(snowPrefab) as GameObject;
+				snowObj = Instantiate(snowPrefab);
 				snowObj.transform.parent = tableModel.transform;
 				snowObj.transform.localPosition = new Vector3(0, 25, 0);
 			}
