@@ -34,7 +34,7 @@ public class CSDesertStorm : MonoBehaviour {
 		// The storm is created once and reused on later plays.
 		if(!storm)
 		{
-			storm = Instantiate(stormPrefab) as GameObject;
+			storm = Instantiate(stormPrefab);
 			storm.transform.parent = gameObject.transform;
 			storm.transform.localScale = Vector3.one;
 			Quaternion rot = new Quaternion();

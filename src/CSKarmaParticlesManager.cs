@@ -50,11 +50,11 @@ public class CSKarmaParticlesManager : MonoBehaviour {
 		GameObject obj = null;
 		if(is33)
 		{
-			obj = Instantiate(dozerEffect33) as GameObject;
+			obj = Instantiate(dozerEffect33);
 		}
 		else
 		{
-			obj = Instantiate(dozerEffect66) as GameObject;
+			obj = Instantiate(dozerEffect66);
 		}
 		obj.transform.parent = dozerObj.transform;
 		obj.transform.localPosition = new Vector3(0, 11.3f, 9.46f);
