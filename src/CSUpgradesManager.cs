@@ -253,7 +253,7 @@ public class CSUpgradesManager : MonoBehaviour
 	/// </summary>
 	bool IsValidUpgradation(int currentLvl)
 	{
-        return currentLvl < 5;
+        return currentLvl < GConstants.MAX_UPGRADE_LEVEL;
 	}
 
 
