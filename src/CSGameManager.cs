@@ -32,7 +32,7 @@ public class CSGameManager : MonoBehaviour
     public CSSoundManager sound_manager;
     public CSHudUI hud_manager;
 
-    public GameObject[] recentCoinStack = new GameObject[4];
+    public GameObject[] recentCoinStack = new GameObject[RECENT_TOTAL];
 
     private static int star_display = 0;
     private bool secondEmptyTap;
