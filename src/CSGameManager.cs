@@ -203,7 +203,7 @@ public class CSGameManager : MonoBehaviour
         quaternion.y = 180;
         // Random.Range with ints excludes the upper bound, so only coin[0] and coin[1] are ever
         // chosen.
-        GameObject recentCoin = (GameObject)Instantiate(coin[Random.Range(0, 2)], temporaryVector, quaternion);
+        GameObject recentCoin = Instantiate(coin[Random.Range(0, 2)], temporaryVector, quaternion);
         GUI_Manager_ref.CoinsAvailable -= 1;
         sound_manager.PlaySoundEffect(UnityEngine.Random.Range(0, 4));
 
