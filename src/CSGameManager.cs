@@ -195,7 +195,7 @@ public class CSGameManager : MonoBehaviour
     {
         // Uses the field hit rather than myHit; the coin spawns 6 + yOffset above and zOffset in
         // front of the tap, e.g. 15 and 4.6 units with the defaults.
-        Vector3 temporaryVector = new Vector3(hit.point.x, hit.point.y + 6 + yOffset, hit.point.z + zOffset);
+        Vector3 spawnPosition = new Vector3(hit.point.x, hit.point.y + 6 + yOffset, hit.point.z + zOffset);
         CSGUIManager.star_display--;
         Quaternion quaternion = Quaternion.identity;
         // Writes a raw quaternion component, not an angle in degrees; Unity normalizes the result
@@ -203,7 +203,7 @@ public class CSGameManager : MonoBehaviour
         quaternion.y = 180;
         // Random.Range with ints excludes the upper bound, so only coin[0] and coin[1] are ever
         // chosen.
-        GameObject recentCoin = Instantiate(coin[Random.Range(0, 2)], temporaryVector, quaternion);
+        GameObject recentCoin = Instantiate(coin[Random.Range(0, 2)], spawnPosition, quaternion);
         GUI_Manager_ref.CoinsAvailable -= 1;
         sound_manager.PlaySoundEffect(UnityEngine.Random.Range(0, 4));
 
