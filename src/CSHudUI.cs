@@ -113,7 +113,7 @@ public class CSHudUI : MonoBehaviour
 	{
 		powerCtrl.MoveKarmaBtnsInIfOut();
 
-		GameObject dlg = Instantiate(puzzlesUIPrefab) as GameObject;
+		GameObject dlg = Instantiate(puzzlesUIPrefab);
 		dlg.transform.parent = gameObject.transform.parent;
 		dlg.transform.localPosition = new Vector3(0, 0, 0);
 		dlg.transform.localScale = new Vector3(1, 1, 1);
