@@ -125,10 +125,10 @@ public class CSUpgradeCell : MonoBehaviour {
 			tint = new Color(180f/256f,180f/256f,180f/256f);
 		}
 		
-		UISprite goBtnLabel = upgradeBtn.GetComponentInChildren<UISprite>();
-		if(goBtnLabel)
+		UISprite goBtnSprite = upgradeBtn.GetComponentInChildren<UISprite>();
+		if(goBtnSprite)
 		{
-			goBtnLabel.color = tint;
+			goBtnSprite.color = tint;
 		}
 		else
 		{
