@@ -202,8 +202,8 @@ public class CSUpgradeCell : MonoBehaviour {
 		}
 		else {
 			// 170/255 is about 0.67 grey.
-			float temp = (float)170/(float)255;
-			tint = new Color(temp,temp,temp);
+			float grey = (float)170/(float)255;
+			tint = new Color(grey,grey,grey);
 		}
 		uBtnAnim.gameObject.GetComponent<UISprite>().color = tint;
 			
