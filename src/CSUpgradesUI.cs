@@ -57,9 +57,9 @@ public class CSUpgradesUI : MonoBehaviour
 	{
         // The spring is stopped first, so an active spring can't drag the camera away from the
         // reset position.
-        SpringPosition t = cellsCamera.GetComponent<SpringPosition>();
-        if (t)
-            t.enabled = false;
+        SpringPosition spring = cellsCamera.GetComponent<SpringPosition>();
+        if (spring)
+            spring.enabled = false;
 		cellsCamera.transform.localPosition = camPos;
 		// Drag bounds follow the visible table. Otherwise the scroll limits would match the hidden
 		// one.
