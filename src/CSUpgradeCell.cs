@@ -202,7 +202,7 @@ public class CSUpgradeCell : MonoBehaviour {
 		}
 		else {
 			// 170/255 is about 0.67 grey.
-			float grey = (float)170/(float)255;
+			float grey = 170f/255f;
 			tint = new Color(grey,grey,grey);
 		}
 		uBtnAnim.gameObject.GetComponent<UISprite>().color = tint;
