@@ -23,7 +23,7 @@ public class CSCoin_Destroyer : MonoBehaviour
 		if( collInfo.gameObject.tag == ObjTags.TableGift.ToString() ) 
 		{
 			giftReInstantiate = true;
-			sound_Manager_ref.PlaySoundEffect(25);
+			sound_Manager_ref.PlaySoundEffect((int)SoundEffects.sfx_gift_fell_off);
 
 			//Update gifts record!
 			GConstants.UpdateGiftsCount(UpdationType.Subtraction, 1);
@@ -40,7 +40,7 @@ public class CSCoin_Destroyer : MonoBehaviour
             bool isXpCoin = collInfo.gameObject.name.ToLower().Contains("xp");
             if(!isXpCoin)
             {
-                sound_Manager_ref.PlaySoundEffect(47);
+                sound_Manager_ref.PlaySoundEffect((int)SoundEffects.sfx_special_coin_fell_off);
 
                 //Updating Special-Coins count!
                 GConstants.UpdateSpecialCoinsCount(UpdationType.Subtraction, 1);

@@ -177,7 +177,7 @@ public class CSGameManager : MonoBehaviour
             // Toggled on each empty tap, so the warning sound plays only on every second one.
             secondEmptyTap = !secondEmptyTap;
             if (secondEmptyTap)
-                sound_manager.PlaySoundEffect(11);
+                sound_manager.PlaySoundEffect((int)SoundEffects.sfx_empty_tap);
 
             if (GUI_Manager_ref.CoinsAvailable <= 0)
             {
@@ -251,7 +251,7 @@ public class CSGameManager : MonoBehaviour
                 touch_1_timer = 0f;
                 CSGUIManager.star_display += 1;
                 touch_1_enabled = true;
-                sound_manager.PlaySoundEffect(22);
+                sound_manager.PlaySoundEffect((int)SoundEffects.sfx_star_recharged);
             }
         }
 
@@ -263,7 +263,7 @@ public class CSGameManager : MonoBehaviour
                 touch_2_timer = 0f;
                 CSGUIManager.star_display += 1;
                 touch_2_enabled = true;
-                sound_manager.PlaySoundEffect(22);
+                sound_manager.PlaySoundEffect((int)SoundEffects.sfx_star_recharged);
             }
         }
 
@@ -275,7 +275,7 @@ public class CSGameManager : MonoBehaviour
                 touch_3_timer = 0f;
                 CSGUIManager.star_display += 1;
                 touch_3_enabled = true;
-                sound_manager.PlaySoundEffect(22);
+                sound_manager.PlaySoundEffect((int)SoundEffects.sfx_star_recharged);
             }
         }
 
@@ -287,7 +287,7 @@ public class CSGameManager : MonoBehaviour
                 touch_4_timer = 0f;
                 CSGUIManager.star_display += 1;
                 touch_4_enabled = true;
-                sound_manager.PlaySoundEffect(22);
+                sound_manager.PlaySoundEffect((int)SoundEffects.sfx_star_recharged);
             }
         }
 
@@ -299,7 +299,7 @@ public class CSGameManager : MonoBehaviour
                 touch_5_timer = 0f;
                 CSGUIManager.star_display += 1;
                 touch_5_enabled = true;
-                sound_manager.PlaySoundEffect(22);
+                sound_manager.PlaySoundEffect((int)SoundEffects.sfx_star_recharged);
             }
         }
     }

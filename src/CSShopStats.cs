@@ -75,7 +75,7 @@ public class CSShopStats : MonoBehaviour
 		if(playCoin || playRainbow || playBucks || playDiamonds)
 		{
 			//play bounce sound
-			CSSoundManager.Instance.PlaySoundEffect(38);
+			CSSoundManager.Instance.PlaySoundEffect((int)SoundEffects.sfx_stats_bounce);
 
 		}
 	}
@@ -114,7 +114,7 @@ public class CSShopStats : MonoBehaviour
 			diamondMoveAnim.enabled = true;
 		}
 		//Play slide sound
-		CSSoundManager.Instance.PlaySoundEffect(39);
+		CSSoundManager.Instance.PlaySoundEffect((int)SoundEffects.sfx_stats_slide);
 
 	}
 

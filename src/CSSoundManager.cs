@@ -74,8 +74,8 @@ public class CSSoundManager : MonoBehaviour {
 }
 
 /// <summary>
-/// Every index into CSSoundManager.effects. The numbers are fixed: code plays some of them by
-/// literal (0-3, 11, 22, 25, 38, 39, 47, 49-51), combos play sfx_multi_coin1 + 0..2, and a
+/// Every index into CSSoundManager.effects. The numbers are fixed: a coin drop plays a random
+/// index 0-3, combos play sfx_multi_coin1 + 0..2, and a
 /// special coin plays sfx_wall_break_special_drop1 + 0..2, one entry per element of
 /// CSCoin_Donater.specialCoinEffects (3). SoundType, SFXType and CSSoundManager.FX_Sounds name
 /// entries of this list. 36, 37, 40-46 and 48 are unused.

@@ -184,7 +184,7 @@ public class CSUnlockCellUI : MonoBehaviour {
 
 				UpdateCell(true);
 				//play cell unlock sound
-				CSSoundManager.Instance.PlaySoundEffect(50);
+				CSSoundManager.Instance.PlaySoundEffect((int)SoundEffects.sfx_cell_unlock);
 
 				CheckQuestUpAvailability(checktype);
 			}
@@ -244,7 +244,7 @@ public class CSUnlockCellUI : MonoBehaviour {
 
 	void CellUnlockAnimFinished()
 	{
-		CSSoundManager.Instance.PlaySoundEffect(49);
+		CSSoundManager.Instance.PlaySoundEffect((int)SoundEffects.sfx_cell_unlock_done);
 
 		if(CSQuestUI.Instance.IsOpenQuestGotDone())
 		{
@@ -276,7 +276,7 @@ public class CSUnlockCellUI : MonoBehaviour {
 
 	public void QuestUnlockAnimFinished()
 	{
-		CSSoundManager.Instance.PlaySoundEffect(51);
+		CSSoundManager.Instance.PlaySoundEffect((int)SoundEffects.sfx_quest_unlock_done);
 
 		Destroy(gameObject);
 
