@@ -111,7 +111,7 @@ public class CSCoin_Donater : MonoBehaviour
     #region Public_Variables
     private GameObject GoldCoin_Main;
     private int numberOfCoinsDropped;
-    private Vector3 specialCoinRunTimeTransform;
+    private Vector3 specialCoinPosition;
     #endregion
 
     #region Prize Layers Numbers Enums
@@ -226,15 +226,15 @@ public class CSCoin_Donater : MonoBehaviour
 
     void MutateCoinIntoSpecialCoin()
     {
-        specialCoinRunTimeTransform = GoldCoin_Main.transform.position;
+        specialCoinPosition = GoldCoin_Main.transform.position;
         Destroy(GoldCoin_Main);
-        GameObject specialCoinPrefab = Instantiate(CSSpecialCoinsProbManager.Instance.GetRandomSpCoinPrefab(), specialCoinRunTimeTransform, Get180Rotation());
+        GameObject specialCoinPrefab = Instantiate(CSSpecialCoinsProbManager.Instance.GetRandomSpCoinPrefab(), specialCoinPosition, Get180Rotation());
         int randomSpecialEffectCoin = Random.Range(0, specialCoinEffects.Length);
         // Relies on the special-drop sound entries being consecutive, one per entry in
         // specialCoinEffects.
         sound_manager.PlaySoundEffect((int)SoundEffects.sfx_wall_break_special_drop1 + randomSpecialEffectCoin);
 
-        GameObject effectObj = Instantiate(specialCoinEffects[randomSpecialEffectCoin], specialCoinRunTimeTransform, Quaternion.identity);
+        GameObject effectObj = Instantiate(specialCoinEffects[randomSpecialEffectCoin], specialCoinPosition, Quaternion.identity);
         effectObj.transform.parent = specialCoinPrefab.transform;
 
         // XP coins are not counted toward the table limit and do not reset emptyTries.
