@@ -228,17 +228,17 @@ public class CSCoin_Donater : MonoBehaviour
     {
         specialCoinPosition = GoldCoin_Main.transform.position;
         Destroy(GoldCoin_Main);
-        GameObject specialCoinPrefab = Instantiate(CSSpecialCoinsProbManager.Instance.GetRandomSpCoinPrefab(), specialCoinPosition, Get180Rotation());
+        GameObject specialCoin = Instantiate(CSSpecialCoinsProbManager.Instance.GetRandomSpCoinPrefab(), specialCoinPosition, Get180Rotation());
         int randomSpecialEffectCoin = Random.Range(0, specialCoinEffects.Length);
         // Relies on the special-drop sound entries being consecutive, one per entry in
         // specialCoinEffects.
         sound_manager.PlaySoundEffect((int)SoundEffects.sfx_wall_break_special_drop1 + randomSpecialEffectCoin);
 
         GameObject effectObj = Instantiate(specialCoinEffects[randomSpecialEffectCoin], specialCoinPosition, Quaternion.identity);
-        effectObj.transform.parent = specialCoinPrefab.transform;
+        effectObj.transform.parent = specialCoin.transform;
 
         // XP coins are not counted toward the table limit and do not reset emptyTries.
-        bool isXpSpCoin = specialCoinPrefab.name.ToLower().Contains("xp");
+        bool isXpSpCoin = specialCoin.name.ToLower().Contains("xp");
         if (!isXpSpCoin)
         {
             emptyTries = 0;
@@ -249,10 +249,10 @@ public class CSCoin_Donater : MonoBehaviour
     void DropSpecialCoin()
     {
         Vector3 dropPos = GetRandomPrizePos();
-        GameObject specialCoinPrefab = Instantiate(CSSpecialCoinsProbManager.Instance.GetRandomSpCoinPrefab(), dropPos, Get180Rotation());
+        GameObject specialCoin = Instantiate(CSSpecialCoinsProbManager.Instance.GetRandomSpCoinPrefab(), dropPos, Get180Rotation());
         // Plays the sound entry just before the big coin sound.
         sound_manager.PlaySoundEffect((int)SoundEffects.sfx_money1table_big_coin - 1);
-        bool isXpSpCoin = specialCoinPrefab.name.ToLower().Contains("xp");
+        bool isXpSpCoin = specialCoin.name.ToLower().Contains("xp");
         if (!isXpSpCoin)
         {
             emptyTries = 0;
@@ -266,7 +266,7 @@ public class CSCoin_Donater : MonoBehaviour
         
         // Mojo coins fall along the back edge, across a wider x range than other drops.
         Vector3 dropPos = new Vector3(UnityEngine.Random.Range(-14f, 14f), 20f, 26f);
-        GameObject specialCoinPrefab = Instantiate(CSSpecialCoinsProbManager.Instance.GetMojoCoin(), dropPos, Get180Rotation());
+        GameObject specialCoin = Instantiate(CSSpecialCoinsProbManager.Instance.GetMojoCoin(), dropPos, Get180Rotation());
         sound_manager.PlaySoundEffect((int)SoundEffects.sfx_money1table_big_coin - 1);
     }
 
@@ -646,9 +646,9 @@ public class CSCoin_Donater : MonoBehaviour
     void InstantiateGiftCoinSpecialCoin()
     {
         Vector3 dropPos = GetRandomPrizePos();
-        GameObject specialCoinPrefab = Instantiate(CSSpecialCoinsProbManager.Instance.GetRandomSpCoinPrefab(), dropPos, Get180Rotation());
+        GameObject specialCoin = Instantiate(CSSpecialCoinsProbManager.Instance.GetRandomSpCoinPrefab(), dropPos, Get180Rotation());
 
-        bool isXpSpCoin = specialCoinPrefab.name.ToLower().Contains("xp");
+        bool isXpSpCoin = specialCoin.name.ToLower().Contains("xp");
         if (!isXpSpCoin)
             GConstants.UpdateSpecialCoinsCount(UpdationType.Addition, 1);
     }
